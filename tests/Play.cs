@@ -12,9 +12,12 @@ static class Play
 
 	/// <summary>A fresh engine with these PlayerPrefs, on the given level (built by the game's own
 	/// Levels) after its first frame.</summary>
-	public static void Start(string level, params (string key, object value)[] prefs)
+	public static void Start(string level, params (string key, object value)[] prefs) { StartOn(960, 640, level, prefs); }
+
+	public static void StartOn(int width, int height, string level, params (string key, object value)[] prefs)
 	{
 		Host.Reset();
+		Host.SetScreen(width, height);
 		Lines.Clear();
 		Host.Output = Lines.Add;
 		foreach (var (key, value) in prefs)

@@ -27,6 +27,7 @@ namespace UnityEngine
 			Input.nextKeysUp.Clear();
 			Input.NextFrame();
 			Input.deviceOrientation = DeviceOrientation.Unknown;
+			Screen.current = ScreenOrientation.LandscapeLeft;
 			TouchScreenKeyboard.open = null;
 			PlayerPrefs.file = null;
 			PlayerPrefs.values.Clear();

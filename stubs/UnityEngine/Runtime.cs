@@ -60,7 +60,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		static ScreenOrientation current = ScreenOrientation.LandscapeLeft;
+		internal static ScreenOrientation current;
 		public static int width { get; internal set; }
 		public static int height { get; internal set; }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
