@@ -1,6 +1,7 @@
 // Helpers for the tests: each test starts the game as the example host does and plays it with
 // touches on named objects. The engine and the scripts are static, so the tests run one at a time.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,15 @@ static class Play
 		Host.RunFrames(1);
 	}
 
+	/// <summary>basic_scene, reached from the main menu's play button, past its first frame; the
+	/// intro was seen twice unless the prefs say otherwise.</summary>
+	public static void Game(params (string key, object value)[] prefs)
+	{
+		Start("MainMenu", new[] { ("introCount", (object)2) }.Concat(prefs).ToArray());
+		Tap("playbutton");
+		Host.RunFrames(1);
+	}
+
 	public static void Tap(string name)
 	{
 		Vector3 point = Host.ScreenPointOf(name);
@@ -42,6 +52,21 @@ static class Play
 	public static void Seconds(float seconds) { Host.RunFrames((int)(seconds * 60)); }
 
 	public static GameObject Find(string name) { return GameObject.Find(name); }
+
+	public static GameObject Player { get { return GameObject.Find("Player"); } }
+
+	/// <summary>Puts the player at a point with a velocity, as if it had got there.</summary>
+	public static void Put(float x, float y, float vy = 0)
+	{
+		Player.transform.position = new Vector3(x, y, 0);
+		Player.rigidbody.velocity = new Vector3(0, vy, 0);
+	}
+
+	/// <summary>The live spawned objects of a template.</summary>
+	public static List<GameObject> Clones(string template)
+	{
+		return Engine.objects.Where(o => o.name == template + "(Clone)" && o.activeInHierarchy).ToList();
+	}
 
 	public static string Texture(string name) { return Find(name).renderer.material.mainTexture.name; }
 }

@@ -188,6 +188,7 @@ public class AchievementManager : MonoBehaviour
        	// Reports the achievement as 100 percent complete, keyed by its ID as a string.
        	GameCenterBinding.reportAchievement( achievement.gameCenterID.ToString(), 100.0f ); // Store for GameCenter
 		StartCoroutine(earnedAchievementPopup()); //start achievement on screen		
+		GetComponent<AchievmentUnlockBarControler>().AchievmentUnlockedwithID(achievement.gameCenterID);
 		Log.debug("achievement unlocked: "+achievement.name+" "+achievement.getProgress());
 	}
 	

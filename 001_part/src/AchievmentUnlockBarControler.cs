@@ -44,7 +44,7 @@ public class AchievmentUnlockBarControler : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Put this into the AchievmentManager when a new acheivment is gotten
+	/// AchievementManager calls this when a new acheivment is gotten.
 	/// It wil start the animation to show what acheivment was recived.
 	/// you have to give it what acheivment nummer was recived when you call this function.
 	/// </summary>

@@ -82,8 +82,7 @@ public class deathbarScript : MonoBehaviour {
 				// The direction is captured at the moment of contact, so the death drift keeps the
 				// sideways direction the player had when hit.
 				firstmovedirection = PlayerScript.myMoveDirection; //hackfix for killing like "escape-underneath"
-				// diediedie takes no parameters.
-				StartCoroutine("diediedie", 2f);
+				StartCoroutine("diediedie");
 				dead = true;
 			}
 		}
