@@ -80,10 +80,12 @@ static class Program
 			GameObject go = GameObject.Find(argument);
 			Renderer renderer = go.renderer;
 			exSpriteAnimation animation = go.GetComponent<exSpriteAnimation>();
+			exSpriteFont font = go.GetComponent<exSpriteFont>();
 			Console.WriteLine(argument + ": position " + go.transform.position + ", scale " + go.transform.localScale
 				+ (renderer != null && renderer.material.mainTexture != null ? ", texture " + renderer.material.mainTexture.name : "")
 				+ (renderer != null ? ", material " + renderer.material.name : "")
-				+ (animation != null ? ", clip " + animation.playing : ""));
+				+ (animation != null ? ", clip " + animation.playing : "")
+				+ (font != null ? ", text " + font.text : ""));
 			break;
 		case "prefs":
 			foreach (var pref in PlayerPrefs.values.OrderBy(p => p.Key)) Console.WriteLine(pref.Key + " = " + pref.Value);

@@ -31,13 +31,13 @@ static class Play
 		Host.RunFrames(1);
 	}
 
-	/// <summary>basic_scene, reached from the main menu's play button, past its first frame; the
+	/// <summary>basic_scene, reached from the main menu's play button, past its first two frames; the
 	/// intro was seen twice unless the prefs say otherwise.</summary>
 	public static void Game(params (string key, object value)[] prefs)
 	{
 		Start("MainMenu", new[] { ("introCount", (object)2) }.Concat(prefs).ToArray());
 		Tap("playbutton");
-		Host.RunFrames(1);
+		Host.RunFrames(2);
 	}
 
 	public static void Tap(string name)
