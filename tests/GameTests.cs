@@ -145,12 +145,23 @@ public class GameTests
 		Assert.Contains("score 1 Highscore", GameCenterBinding.reported);
 	}
 
-	[Fact]
-	public void ABadBlockKillsTheRunner()
+	[Theory]
+	[InlineData("bad block")]
+	[InlineData("monster")]
+	public void ABadBlockOrAMonsterKillsTheRunner(string killer)
 	{
 		Play.Game();
-		Play.Find("RowSpawner").GetComponent<RowSpawnerScript>().spawnRow(new[] { 6, 1, 6, 1, 6 }, 3);
-		Play.Put(-2.19f, 5f);
+		if (killer == "monster")
+		{
+			Play.Seconds(8);
+			Vector3 monster = Play.Clones("Monster").Single().transform.position;
+			Play.Put(monster.x, monster.y);
+		}
+		else
+		{
+			Play.Find("RowSpawner").GetComponent<RowSpawnerScript>().spawnRow(new[] { 6, 1, 6, 1, 6 }, 3);
+			Play.Put(-2.19f, 5f);
+		}
 		Play.Seconds(0.5f);
 		Assert.True(PlayerScript.dead);
 		Play.Seconds(2);
@@ -158,7 +169,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void MonstersPatrolKillOnTouchAndDieWhenTheirBlockIsBumpedFromBelow()
+	public void MonstersPatrolAndDieWhenTheirBlockIsBumpedFromBelow()
 	{
 		Play.Game(("soundStatus", 0));
 		Play.Seconds(8);
@@ -181,15 +192,6 @@ public class GameTests
 		Assert.False(PlayerScript.dead);
 		AchievementManager manager = Play.Find("AchievementManager").GetComponent<AchievementManager>();
 		Assert.Equal(1f, manager.GetProgressOfAchievement(manager.GetAchievementByNumber(20)));
-
-		Play.Game();
-		Play.Seconds(8);
-		monster = Play.Clones("Monster").Single();
-		Play.Put(monster.transform.position.x, monster.transform.position.y);
-		Host.RunFrames(1);
-		Assert.True(PlayerScript.dead);
-		Play.Seconds(2.1f);
-		Assert.Equal("Game", PlayerPrefs.GetString("last_loaded"));
 	}
 
 	[Fact]
