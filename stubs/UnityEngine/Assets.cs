@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public int width, height;
+		internal int width, height;
 	}
 
 	public class Texture2D : Texture

@@ -98,7 +98,7 @@ namespace UnityEngine
 			return new Ray(new Vector3(x, y, c.z), Vector3.forward);
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 position)
+		internal Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 c = transform.position;
 			return new Vector3(((position.x - c.x) / (2f * orthographicSize * aspect) + 0.5f) * Screen.width,
