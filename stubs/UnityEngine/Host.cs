@@ -42,8 +42,6 @@ namespace UnityEngine
 		/// <summary>Where the engine's and the stand-ins' lines go, each with its frame number.</summary>
 		public static Action<string> Output { set { Engine.output = value; } }
 
-		public static int Frame { get { return Engine.frame; } }
-
 		public static void SetScreen(int width, int height)
 		{
 			Screen.width = width;

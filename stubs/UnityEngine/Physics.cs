@@ -28,7 +28,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	public enum RigidbodyConstraints { None = 0, FreezePositionY = 4 }
 
@@ -39,15 +39,9 @@ namespace UnityEngine
 		public bool isKinematic;
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
-		internal Vector3 pendingForce;
 
-		/// <summary>Impulse adds force/mass to the velocity at once; Force acts over the next step.</summary>
-		public void AddForce(float x, float y, float z, ForceMode mode)
-		{
-			Vector3 f = new Vector3(x, y, z);
-			if (mode == ForceMode.Impulse) velocity = velocity + f / mass;
-			else pendingForce = pendingForce + f;
-		}
+		/// <summary>An impulse: adds force/mass to the velocity at once.</summary>
+		public void AddForce(float x, float y, float z, ForceMode mode) { velocity = velocity + new Vector3(x, y, z) / mass; }
 	}
 
 	public class ConstantForce : Component
@@ -103,12 +97,9 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.rigidbody).Where(b => b != null && !b.isKinematic).ToList())
 			{
-				Vector3 force = body.pendingForce;
 				ConstantForce cf = body.constantForce;
-				if (cf != null) force = force + body.transform.rotation * cf.relativeForce;
-				body.velocity = body.velocity + force / body.mass * dt;
+				if (cf != null) body.velocity = body.velocity + body.transform.rotation * cf.relativeForce / body.mass * dt;
 				if (body.useGravity) body.velocity = body.velocity + new Vector3(0, -9.81f, 0) * dt;
-				body.pendingForce = Vector3.zero;
 				if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0) body.velocity.y = 0;
 				body.transform.position = body.transform.position + body.velocity * dt;
 			}
