@@ -29,5 +29,9 @@ public class IpadTests
 		Assert.Equal(0f, Play.Find("blau_grau_ipad").transform.position.z);
 		Assert.Equal(-20f, Play.Find("blau_grau").transform.position.z);
 		Assert.Equal("ipad2_blue_run_right", Play.Find("sprite_player_ipad2").GetComponent<exSpriteAnimation>().playing);
+
+		// The spawner's monster wears the iPad enemy sprite, whose prefab holds the run clips.
+		Play.Seconds(8);
+		Assert.StartsWith("enemy1_run_", Play.Find("ipad2_sprite_enemy1(Clone)(Clone)").GetComponent<exSpriteAnimation>().playing);
 	}
 }

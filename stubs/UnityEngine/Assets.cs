@@ -68,7 +68,8 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
 		/// <summary>*.bytes gives a TextAsset, *.asset an object of the asked type, *.prefab a template
-		/// GameObject with the components named one a line; nothing there gives null.</summary>
+		/// GameObject with the components named one a line (an exSpriteAnimation's line goes on with
+		/// the paths of its clips); nothing there gives null.</summary>
 		public static Object Load(string path, Type type)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
@@ -87,8 +88,12 @@ namespace UnityEngine
 			}
 			if (!File.Exists(file + ".prefab")) return null;
 			GameObject template = new GameObject(name, false);
-			foreach (string typeName in File.ReadAllLines(file + ".prefab").Where(l => l.Trim().Length > 0))
-				template.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName.Trim())).First(t => t != null));
+			foreach (string[] words in File.ReadAllLines(file + ".prefab").Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 0))
+			{
+				Component component = template.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(words[0])).First(t => t != null));
+				foreach (string clip in words.Skip(1))
+					((exSpriteAnimation)component).AddAnimation((exSpriteAnimClip)Load(clip, typeof(exSpriteAnimClip)));
+			}
 			return template;
 		}
 
