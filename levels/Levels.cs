@@ -146,15 +146,19 @@ public static class Levels
 		Button("resume_button", 65, -7, -2, 5, 2).transform.parent = pause.transform;
 		Button("newgame_button", 72, -7, -2, 5, 2).transform.parent = pause.transform;
 		Button("mainmenu_button", 79, -7, -2, 5, 2).transform.parent = pause.transform;
-		Image("background_language", 36, 5, -1.5f);
+		// The caption of the pause and help pages travels with them.
+		Image("background_language", 72, 5, -1.5f).transform.parent = pause.transform;
 
 		// The achievements: their table, the banner and the unlock bar.
 		GameObject achievements = Obj("AchievementManager", 0, 0, 0);
 		achievements.AddComponent<AchievementManager>().Achievements = AchievementTable();
 		achievements.AddComponent<AchievmentUnlockBarControler>();
 		Obj("AchievementEarned", 100, 9, -1);
-		Obj("AchievmentUnlockedBar", 34, -13, 0.633f);
-		Obj("AchievmentName", 34, -13, 0.5f).AddComponent<TextMesh>();
+		// The name rides on the bar, which the unlock bar controller moves into view and back.
+		GameObject bar = Obj("AchievmentUnlockedBar", 34, -13, 0.633f);
+		GameObject nameTag = Obj("AchievmentName", 34, -13, 0.5f);
+		nameTag.transform.parent = bar.transform;
+		nameTag.AddComponent<TextMesh>();
 		Obj("achievement_badge", 36, 0, -3).AddComponent<achievementunlocked>();
 
 		// The climber: turned upside down so that its relative force pulls it down.

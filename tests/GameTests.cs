@@ -1,9 +1,15 @@
+using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class GameTests
+public class GameTests : IDisposable
 {
+	readonly CultureInfo culture = CultureInfo.CurrentUICulture;
+
+	public void Dispose() { CultureInfo.CurrentUICulture = culture; }
+
 	static float X { get { return Play.Player.transform.position.x; } }
 	static float Y { get { return Play.Player.transform.position.y; } }
 
@@ -233,13 +239,17 @@ public class GameTests
 	[Fact]
 	public void PauseFreezesAndResumeRestoresNewGameReloadsAndMainMenuLeaves()
 	{
+		CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
 		Play.Game();
+		Assert.Equal(72f, Play.Find("background_language").transform.position.x);
 		Play.Tap("steuerung_jump2");
 		Vector3 velocity = Play.Player.rigidbody.velocity;
 		Play.Tap("sprite_pause");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Play.Player.rigidbody.isKinematic);
 		Assert.Equal(36f, Play.Find("pause_menu").transform.position.x);
+		Assert.Equal("cut_deutsch_pause_menu", Play.Texture("background_language"));
+		Assert.Equal(36f, Play.Find("background_language").transform.position.x);
 		float y = Y;
 		Play.Seconds(1);
 		Assert.Equal(y, Y);
@@ -304,12 +314,12 @@ public class GameTests
 		Assert.Equal("true", PlayerPrefs.GetString("little_red_shifter"));
 		Assert.Contains("achievement 2", GameCenterBinding.reported);
 		Assert.Equal(new Vector3(46, 9, -1), Play.Find("AchievementEarned").transform.position);
-		Assert.Equal(-9f, Play.Find("AchievmentUnlockedBar").transform.position.y);
+		Assert.Equal(-9f, Play.Find("AchievmentName").transform.position.y);
 		Assert.Equal("Little Red Shifter", Play.Find("AchievmentName").GetComponent<TextMesh>().text);
 		Play.Seconds(5.1f);
 		Assert.Equal(100f, Play.Find("AchievementEarned").transform.position.x);
 		Play.Seconds(1);
-		Assert.Equal(-13f, Play.Find("AchievmentUnlockedBar").transform.position.y);
+		Assert.Equal(-13f, Play.Find("AchievmentName").transform.position.y);
 
 		Host.KeyUp("t");
 		Host.RunFrames(1);
