@@ -39,7 +39,6 @@ public static class Levels
 		GameObject cam = MainCamera(0, 0, 10);
 		cam.AddComponent<entryScript>();
 		cam.AddComponent<deviceCheck>();
-		cam.AddComponent<deviceOrientation>();
 		cam.AddComponent<gamecenter_login>();
 		cam.AddComponent<NOTES>();
 	}
@@ -266,11 +265,14 @@ public static class Levels
 		return go;
 	}
 
+	/// <summary>The main camera, which in every level follows the device's turns between the two
+	/// landscape sides.</summary>
 	static GameObject MainCamera(float x, float y, float size)
 	{
 		GameObject cam = Obj("Main Camera", x, y, -10);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>().orthographicSize = size;
+		cam.AddComponent<deviceOrientation>();
 		return cam;
 	}
 

@@ -35,6 +35,9 @@ public class MenuTests : IDisposable
 		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
 		Assert.True(GameCenterBinding.authenticated);
 		Assert.NotNull(Camera.main.GetComponent<mainmenucontrol>());
+		Host.SetDeviceOrientation(DeviceOrientation.LandscapeLeft);
+		Host.RunFrames(1);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
 	}
 
 	[Theory]
