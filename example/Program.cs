@@ -2,8 +2,10 @@
 // touches, keys and frames, printing each engine and stand-in line with its frame number.
 // dotnet run --project example [-- --screen 1024x768 --prefs FILE]
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 
 static class Program
@@ -38,6 +40,13 @@ static class Program
 				Console.WriteLine("! " + e.Message);
 			}
 		}
+		// A score posted at the end of input still gets its answer, within 10 seconds.
+		Stopwatch waited = Stopwatch.StartNew();
+		while (Host.AwaitingAnswer && waited.Elapsed.TotalSeconds < 10)
+		{
+			Host.RunFrames(1);
+			Thread.Sleep(1000 / 60);
+		}
 		PlayerPrefs.Save();
 	}
 
@@ -46,17 +55,19 @@ static class Program
 		switch (command)
 		{
 		case "tap":
-			Touch(TouchPhase.Began, argument);
-			Touch(TouchPhase.Ended, argument);
+			// A finger lifts where it went down, even when the down loaded another level.
+			Vector3 point = PointOf(argument);
+			Touch(TouchPhase.Began, point);
+			Touch(TouchPhase.Ended, point);
 			break;
 		case "down":
-			Touch(TouchPhase.Began, argument);
+			Touch(TouchPhase.Began, PointOf(argument));
 			break;
 		case "move":
-			Touch(TouchPhase.Moved, argument);
+			Touch(TouchPhase.Moved, PointOf(argument));
 			break;
 		case "up":
-			Touch(TouchPhase.Ended, argument);
+			Touch(TouchPhase.Ended, PointOf(argument));
 			break;
 		case "frames":
 			Host.RunFrames(int.Parse(argument));
@@ -69,7 +80,8 @@ static class Program
 			Host.RunFrames(1);
 			break;
 		case "type":
-			Host.FillKeyboard(argument);
+			// With no text, done is pressed on what the keyboard holds.
+			Host.FillKeyboard(argument.Length > 0 ? argument : TouchScreenKeyboard.open.text);
 			Host.RunFrames(1);
 			break;
 		case "orientation":
@@ -81,11 +93,13 @@ static class Program
 			Renderer renderer = go.renderer;
 			exSpriteAnimation animation = go.GetComponent<exSpriteAnimation>();
 			exSpriteFont font = go.GetComponent<exSpriteFont>();
-			Console.WriteLine(argument + ": position " + go.transform.position + ", scale " + go.transform.localScale
+			TextMesh mesh = go.GetComponent<TextMesh>();
+			Console.WriteLine(argument + ": position " + go.transform.position + ", rotation " + go.transform.eulerAngles + ", scale " + go.transform.localScale
 				+ (renderer != null && renderer.material.mainTexture != null ? ", texture " + renderer.material.mainTexture.name : "")
 				+ (renderer != null ? ", material " + renderer.material.name : "")
 				+ (animation != null ? ", clip " + animation.playing : "")
-				+ (font != null ? ", text " + font.text : ""));
+				+ (font != null ? ", text " + font.text : "")
+				+ (mesh != null ? ", text " + mesh.text : ""));
 			break;
 		case "prefs":
 			foreach (var pref in PlayerPrefs.values.OrderBy(p => p.Key)) Console.WriteLine(pref.Key + " = " + pref.Value);
@@ -96,9 +110,16 @@ static class Program
 		}
 	}
 
-	static void Touch(TouchPhase phase, string name)
+	/// <summary>A user touches what is shown: a level just loaded is shown after its first frame.</summary>
+	static Vector3 PointOf(string name)
 	{
-		Host.Touch(phase, Host.ScreenPointOf(name));
+		if (!Host.LevelShown) Host.RunFrames(1);
+		return Host.ScreenPointOf(name);
+	}
+
+	static void Touch(TouchPhase phase, Vector3 point)
+	{
+		Host.Touch(phase, point);
 		Host.RunFrames(1);
 	}
 }

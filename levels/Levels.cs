@@ -100,10 +100,11 @@ public static class Levels
 		Image("Cube", 0, 0, 5);
 		Image("background_language", 0, 0, 4);
 		Obj("textbox", 0, 8, -1);
-		Button("playagain", -9, -8, -1, 4, 2);
-		Button("Achievments", -3, -8, -1, 4, 2);
-		Button("Highscore", 3, -8, -1, 4, 2);
-		Button("back_to_menu", 9, -8, -1, 4, 2);
+		// Placed so that a finger lifting in the level a button loads touches none of its buttons.
+		Button("playagain", -12, -9, -1, 4, 2);
+		Button("Achievments", -3, -9, -1, 4, 2);
+		Button("Highscore", 3, -9, -1, 4, 2);
+		Button("back_to_menu", 9, -9, -1, 4, 2);
 		Button("colorwheel", 12, 8, -1, 4, 2);
 	}
 

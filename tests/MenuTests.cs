@@ -185,8 +185,16 @@ public class MenuTests : IDisposable
 		Assert.Contains(Play.Lines, l => l.EndsWith("GameCenterBinding.showLeaderboardWithTimeScope AllTime"));
 		Assert.Equal(1 - wheel, PlayerPrefs.GetInt("colorWheelStatus"));
 
+		// The level loads on the touch down; the finger that lifts there opens no help page.
+		Play.Tap("back_to_menu");
+		Host.RunFrames(1);
+		Assert.Equal(38.3f, Play.Find("loadingscreen").transform.position.x);
+		Play.Tap("neu_scores");
+		Host.RunFrames(1);
 		Play.Tap("playagain");
 		Assert.NotNull(Play.Find("Player"));
+		Assert.Equal("help_screen_1", Play.Texture("pause_menu"));
+		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]

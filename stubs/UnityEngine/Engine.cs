@@ -33,6 +33,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static int frame;
 		internal static string pendingLevel;
+		internal static int levelFrame;
 		internal static Action<string> levelBuilder;
 		internal static Action<string> output = Console.WriteLine;
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -165,6 +166,7 @@ namespace UnityEngine
 		{
 			string level = pendingLevel;
 			pendingLevel = null;
+			levelFrame = frame;
 			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToList()) Destroy(go);
 			Log("level " + level);
 			levelBuilder(level);

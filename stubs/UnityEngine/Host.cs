@@ -1,6 +1,7 @@
 // The host's side of the engine stand-in: what Unity's player and the device do for the game here.
 // Resets everything, sets the screen, the PlayerPrefs file and the level builder, loads the first
-// level, runs frames and feeds touches, keys, the keyboard's text and the device's orientation.
+// level, runs frames and feeds touches, keys, the keyboard's text and the device's orientation, and
+// tells whether the level just loaded is shown yet and whether a web request's answer is awaited.
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -71,6 +72,9 @@ namespace UnityEngine
 			Input.nextTouches = new[] { new Touch { position = screenPoint, phase = phase } };
 		}
 
+		/// <summary>Whether the level last loaded has run its first frame (its Start), so it is shown.</summary>
+		public static bool LevelShown { get { return Engine.frame > Engine.levelFrame; } }
+
 		/// <summary>The screen point of the named object, through the camera that sees it.</summary>
 		public static Vector3 ScreenPointOf(string name)
 		{
@@ -89,6 +93,9 @@ namespace UnityEngine
 			TouchScreenKeyboard.open.text = text;
 			TouchScreenKeyboard.open.done = true;
 		}
+
+		/// <summary>Whether a coroutine still waits for a WWW request's answer.</summary>
+		public static bool AwaitingAnswer { get { return Engine.routines.Any(r => r.www != null); } }
 
 		public static void SetDeviceOrientation(DeviceOrientation orientation) { Input.deviceOrientation = orientation; }
 	}

@@ -48,7 +48,25 @@ namespace UnityEngine
 			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
+		/// <summary>The angles that Quaternion.Euler turns by, each in 0..360.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				double x = System.Math.Asin(System.Math.Clamp(2.0 * (q.w * q.x - q.y * q.z), -1, 1));
+				double y = System.Math.Atan2(2.0 * (q.x * q.z + q.w * q.y), 1 - 2.0 * (q.x * q.x + q.y * q.y));
+				double z = System.Math.Atan2(2.0 * (q.x * q.y + q.w * q.z), 1 - 2.0 * (q.x * q.x + q.z * q.z));
+				return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+			}
+			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
+		}
+
+		static float Degrees(double radians)
+		{
+			float degrees = (float)((radians * 180 / System.Math.PI + 360) % 360);
+			return degrees > 359.995f ? 0 : degrees;
+		}
 
 		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
