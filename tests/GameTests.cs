@@ -193,8 +193,15 @@ public class GameTests : IDisposable
 		Play.Tap(block.tag == "red" ? "steuerung_red_trigger" : block.tag == "green" ? "steuerung_green_trigger" : "steuerung_blue_trigger");
 		Play.Put(monster.transform.position.x, 202.5f, 10);
 		patrol.moveSpeed = 0;
+		// A second monster walks onto the block while the first one dies: only the first goes.
+		Play.Seconds(0.1f);
+		GameObject second = (GameObject)UnityEngine.Object.Instantiate(monster);
+		second.name = monster.name;
+		block.transform.SendMessage("OnTriggerEnter", second.collider);
+		Vector3 at = second.transform.position;
 		Play.Seconds(1.5f);
 		Assert.Equal(30f, monster.transform.position.z);
+		Assert.Equal(at.z, second.transform.position.z);
 		Assert.False(PlayerScript.dead);
 		AchievementManager manager = Play.Find("AchievementManager").GetComponent<AchievementManager>();
 		Assert.Equal(1f, manager.GetProgressOfAchievement(manager.GetAchievementByNumber(20)));

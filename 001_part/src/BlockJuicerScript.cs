@@ -105,7 +105,7 @@ public class BlockJuicerScript : MonoBehaviour {
 					// The flag is cleared before starting the coroutine, so another bump during
 					// the death animation cannot start a second one.
 					monsterOnMe = false;
-					StartCoroutine(monsterdeath());
+					StartCoroutine(monsterdeath(monster));
 				}
 			}
 			
@@ -167,7 +167,7 @@ public class BlockJuicerScript : MonoBehaviour {
 	/// <summary>
 	/// 开启协程播放怪兽死亡
 	/// </summary>
-	private IEnumerator monsterdeath() {
+	private IEnumerator monsterdeath(Collider monster) {
 		// 设置Monster的Collider外界不可碰
 
 		monster.collider.enabled= false;
