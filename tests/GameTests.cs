@@ -20,7 +20,10 @@ public class GameTests : IDisposable
 	{
 		Play.Game();
 		float start = X;
-		Play.Seconds(1);
+		// At 20 frames a second the physics steps three times a frame and the runner keeps its speed.
+		Application.targetFrameRate = 20;
+		Host.RunFrames(20);
+		Application.targetFrameRate = 60;
 		Assert.InRange(X - start, 5f, 6f);
 		Play.Seconds(2);
 		Assert.Equal(1, PlayerScript.myMoveDirection);

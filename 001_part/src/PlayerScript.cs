@@ -341,9 +341,8 @@ public class PlayerScript: MonoBehaviour
 				moveDirection = new Vector3(playerMoveSpeed, 0f, 0f);
 			}
 			moveDirection = playerTransform.TransformDirection(moveDirection);
-			// smoothDeltaTime keeps the step close to frame time so speed does not jump with a
-			// single slow frame.
-			moveDirection = moveDirection * speed * Time.smoothDeltaTime*-1;
+			// Each physics step moves by its own length, so the speed does not depend on the frame rate.
+			moveDirection = moveDirection * speed * Time.fixedDeltaTime*-1;
 			
 			playerTransform.Translate(moveDirection);
 

@@ -1,5 +1,7 @@
 // Stand-in for Unity 4's player loop: the frame order, messages found by name, coroutines,
-// invokes and level loading. One frame is 1/60 s of scaled time. No renderer, no sound.
+// invokes and level loading. A frame lasts 1/Application.targetFrameRate s (1/60 s when unset) of
+// scaled time; the physics steps at Time.fixedDeltaTime, as often as the frames' time allows. No
+// renderer, no sound.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,6 +36,7 @@ namespace UnityEngine
 		internal static int frame;
 		internal static string pendingLevel;
 		internal static int levelFrame;
+		internal static float fixedTime;
 		internal static Action<string> levelBuilder;
 		internal static Action<string> output = Console.WriteLine;
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -135,7 +138,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Input.NextFrame();
-			Time.deltaTime = Time.timeScale / 60f;
+			Time.deltaTime = Time.timeScale / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60f);
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour b in behaviours.ToList())
 			{
@@ -143,10 +146,10 @@ namespace UnityEngine
 				b.started = true;
 				Send(b, "Start", null);
 			}
-			if (Time.timeScale > 0)
+			for (fixedTime += Time.deltaTime; fixedTime > Time.fixedDeltaTime / 2; fixedTime -= Time.fixedDeltaTime)
 			{
 				foreach (MonoBehaviour b in Running()) Send(b, "FixedUpdate", null);
-				Physics.Step(Time.deltaTime);
+				Physics.Step(Time.fixedDeltaTime);
 			}
 			foreach (MonoBehaviour b in Running()) Send(b, "Update", null);
 			foreach (Routine r in routines.ToList())

@@ -22,6 +22,8 @@ namespace UnityEngine
 			Engine.frame = 0;
 			Engine.pendingLevel = null;
 			Physics.contacts.Clear();
+			Engine.fixedTime = 0;
+			Application.targetFrameRate = 0;
 			Time.time = 0;
 			Time.timeScale = 1;
 			Input.nextTouches = new Touch[0];

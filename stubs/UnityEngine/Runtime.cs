@@ -14,6 +14,7 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float fixedDeltaTime = 1f / 60;
 		public static float timeScale = 1f;
 	}
 
