@@ -88,10 +88,12 @@ public class LevelTests
 		Assert.True(special.collider.isTrigger);
 	}
 
-	[Fact]
-	public void TheBoostCarriesThePlayerIntoTheNextLevelAndTheOldOneGoes()
+	[Theory]
+	[InlineData(0, 2)]
+	[InlineData(1, 4)]
+	public void TheBoostCarriesThePlayerIntoTheNextLevelAndTheOldOneGoes(int skipTutorial, int nextLevel)
 	{
-		Play.Game(("soundStatus", 0));
+		Play.Game(("soundStatus", 0), ("skip_tutorial", skipTutorial));
 		Play.Seconds(8);
 		Assert.Single(Play.Clones("Monster"));
 		GameObject firstBoost = Play.Clones("Special_Bottom").Single();
@@ -109,7 +111,7 @@ public class LevelTests
 		Assert.Equal(300f, Play.Find("block_enforcer").transform.position.y);
 
 		// The new level starts a tier above the boost, the old platforms, monsters and first boost are gone.
-		Assert.Equal(2, RowSpawnerScript.currentLevelNr);
+		Assert.Equal(nextLevel, RowSpawnerScript.currentLevelNr);
 		Assert.All(Engine.objects.Where(o => o.name.StartsWith("Block0") && o.name.EndsWith("(Clone)") && o.activeSelf), b => Assert.True(b.transform.position.y >= 306));
 		Assert.Contains(Play.Clones("Block00-5"), b => b.transform.position.y == 306);
 		Assert.Empty(Play.Clones("Monster"));

@@ -224,7 +224,7 @@ public class RowSpawnerScript : MonoBehaviour
         {
             // Five tiers before the next 50-tier boundary, the monsters of the finishing level are
             // despawned.
-            if (spawnerTier == (currentLevelNr * 50) - 5)
+            if (spawnerTier == ((currentLevelNr - handWavingDontLookAtMe) * 50) - 5)
             {
                 // 5 Rows before a new level starts, Monsters disappear 
                 killAllTheMonsters();
