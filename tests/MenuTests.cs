@@ -158,6 +158,8 @@ public class MenuTests : IDisposable
 			PlayerPrefs.SetInt("SCORE" + i, 120 - 20 * i);
 			PlayerPrefs.SetString("Player" + i, names[i - 1]);
 		}
+		// The entry of an earlier run whose name was never confirmed.
+		PlayerPrefs.SetInt("entryNr", 1);
 
 		HighScoreManager.AddScore(70);
 

@@ -341,6 +341,8 @@ public class HighScoreManager : MonoBehaviour
 		
 		score_for_php = score;
 		
+		PlayerPrefs.DeleteKey("entryNr");
+		
 		int currentScore = score;
 		int oldScore = 0;
 		
