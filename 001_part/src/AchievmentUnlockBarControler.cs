@@ -81,7 +81,7 @@ public class AchievmentUnlockBarControler : MonoBehaviour {
 				AchievmentNameTag.GetComponent<TextMesh>().text = "Good Climber";
 			break;
 		case 8:
-				AchievmentNameTag.GetComponent<TextMesh>().text = "Such great heights";
+				AchievmentNameTag.GetComponent<TextMesh>().text = "1";
 			break;
 		case 9:
 				AchievmentNameTag.GetComponent<TextMesh>().text = "So fast so huerious";
@@ -111,12 +111,15 @@ public class AchievmentUnlockBarControler : MonoBehaviour {
 				AchievmentNameTag.GetComponent<TextMesh>().text = "Little Blue Shifter";
 			break;
 		case 18:
-				AchievmentNameTag.GetComponent<TextMesh>().text = "1";
+				AchievmentNameTag.GetComponent<TextMesh>().text = "Such great heights";
 			break;
 		case 19:
 				AchievmentNameTag.GetComponent<TextMesh>().text = "1";
 			break;
 		case 20:
+				AchievmentNameTag.GetComponent<TextMesh>().text = "1";
+			break;
+		case 21:
 				AchievmentNameTag.GetComponent<TextMesh>().text = "1";
 			break;
 		}
