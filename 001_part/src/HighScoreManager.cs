@@ -273,7 +273,7 @@ public class HighScoreManager : MonoBehaviour
 	void GetName()
 	{
 
-		if(keyboard.done )
+		if(keyboard != null && keyboard.done )
 		{
 			
 			if(keyboard.text.Length > 8)
@@ -402,6 +402,7 @@ public class HighScoreManager : MonoBehaviour
 				
 				currentScore = 0;
 				currentPlayer = string.Empty;
+				break;
 			}
 		}
 		
