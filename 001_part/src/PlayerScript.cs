@@ -110,6 +110,7 @@ public class PlayerScript: MonoBehaviour
 				// A player who already passed the tutorial gets 600 added to every height, so the
 				// score continues as if the tutorial section had been climbed.
 				magicHandwaveScorePointsFromSkippingTutorials = TUTORIAL_THRESHOLD_HEIGHT;
+				currentPlayerTier += magicHandwaveScorePointsFromSkippingTutorials/tierHeight;
 				testForTutorialSkipping = false;
 				break;
 			default:
