@@ -33,11 +33,11 @@ public class Rotate : MonoBehaviour
 				timetrigger=0;
 			}
 			// _rotated stops the spin at 180 degrees even if frames overshoot the second.
-			_rotated += degrees * (Time.deltaTime / timespan);
 			if (degrees > _rotated) 
 			{
 				transform.Rotate (_rotationVector * (Time.deltaTime / timespan));
 			}
+			_rotated += degrees * (Time.deltaTime / timespan);
 		} 
 		time2= Time.time;
 		// Holds even when idle, so the rotation is reset on every frame with no tap; time1 marks
