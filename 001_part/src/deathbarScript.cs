@@ -249,7 +249,7 @@ public class deathbarScript : MonoBehaviour {
 		texturechange = true;
 		StartCoroutine("DoSomethingElse", 2.0f);
 		yield return new WaitForSeconds(1f);
-		StopCoroutine("DoSomething");
+		StopCoroutine("DoSomethingElse");
 		//killplayer
 		int score = PlayerScript.currentPlayerHight;
 		// The height at this moment is what gets reported as the score.
