@@ -1,4 +1,4 @@
 // The other part of deviceOrientation: the device orientation last read, which Update compares with.
 public partial class deviceOrientation {
-public global::UnityEngine.DeviceOrientation orientation;
+public UnityEngine.DeviceOrientation orientation;
 }
