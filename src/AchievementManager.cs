@@ -222,7 +222,7 @@ public class AchievementManager : MonoBehaviour
 	{
 		// Only the change since the last call is added. Heights 10 then 14 add 4, and a lower
 		// height adds negative progress. lastPlayerHeight starts at 0 in Start.
-		float progress = (float)currentPlayerHeight - (float)lastPlayerHeight;
+		float progress = currentPlayerHeight - lastPlayerHeight;
 		lastPlayerHeight = currentPlayerHeight;
 		
 		if (!so_l33t.earned)

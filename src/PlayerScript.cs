@@ -211,7 +211,7 @@ public class PlayerScript: MonoBehaviour
 
 		yield return new WaitForSeconds(1f);
 		
-		((exSprite)GameObject.Find("sprite_Player").GetComponent<exSprite>()).transform.Rotate(180, 0, 0);
+		GameObject.Find("sprite_Player").GetComponent<exSprite>().transform.Rotate(180, 0, 0);
 
 		GameObject.Find ("Player").gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
 		GameObject.Find("Player").rigidbody.AddForce(0, -100f, 0, ForceMode.Impulse);

@@ -296,7 +296,7 @@ public class RowSpawnerScript : MonoBehaviour
     {
         Vector3 new_pos = transform.position;
 
-            new_pos.y = ((float)tier) * TIER_HEIGHT;
+            new_pos.y = tier * TIER_HEIGHT;
 
         transform.position = new_pos;
     }
@@ -623,8 +623,8 @@ public class RowSpawnerScript : MonoBehaviour
         {
             RowSpawnLevelManager.Monster monster = new RowSpawnLevelManager.Monster();
             // The int overload of Random.Range excludes the max, so these are columns 1..5.
-            int mFrom = (int)Random.Range(1, 6);
-            int mTo = (int)Random.Range(1, 6);
+            int mFrom = Random.Range(1, 6);
+            int mTo = Random.Range(1, 6);
 
             // Important: "monster.moveFrom" has to be lower than "monster.moveTo"
             // Otherwise changing Player Direction can stunt the Monster
@@ -651,8 +651,8 @@ public class RowSpawnerScript : MonoBehaviour
         if (currentLevel.rowsWithMonsters.ContainsKey(nrOfRowsSpawned))
         {
             RowSpawnLevelManager.Monster monster = new RowSpawnLevelManager.Monster();
-            int mFrom = (int)Random.Range(1, 6);
-            int mTo = (int)Random.Range(1, 6);
+            int mFrom = Random.Range(1, 6);
+            int mTo = Random.Range(1, 6);
 
             // Important: "monster.moveFrom" has to be lower than "monster.moveTo"
             // Otherwise changing Player Direction can stunt the Monster

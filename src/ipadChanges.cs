@@ -31,7 +31,7 @@ public class ipadChanges : MonoBehaviour {
 			// Orthographic size is half the visible height. With size 10 and the camera at y 10,
 			// the view spans y 0 to 20.
 			mainCamera.orthographicSize = 10f;
-			exPixelPerfectCamera pixelCam = (exPixelPerfectCamera) mainCamera.GetComponent<exPixelPerfectCamera>();
+			exPixelPerfectCamera pixelCam = mainCamera.GetComponent<exPixelPerfectCamera>();
 			// This is the reference resolution exPixelPerfectCamera uses for the phone layout, 960
 			// by 640.
 			pixelCam.width = 960;
@@ -131,7 +131,7 @@ public class ipadChanges : MonoBehaviour {
 			// With size 9.6 and the camera at y 9.6, the view spans y 0 to 19.2. The bottom edge
 			// stays at y 0, as in the phone layout.
 			mainCamera.orthographicSize = 9.6f;
-			exPixelPerfectCamera pixelCam = (exPixelPerfectCamera)mainCamera.GetComponent<exPixelPerfectCamera>();
+			exPixelPerfectCamera pixelCam = mainCamera.GetComponent<exPixelPerfectCamera>();
 			// pixelWidth is compared against 1024 and 2048, one and two times the 1024 layout
 			// width. Both branches set the same 1024 by 768 reference resolution and instantiate
 			// the same pieces.

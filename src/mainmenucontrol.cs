@@ -268,23 +268,23 @@ public class mainmenucontrol : MonoBehaviour {
 		//_loadingCaches
 		GameObject bg1 = GameObject.Find ("bg1Cache");
 		if(bg1 != null){
-			(bg1.name ) = "_bg1Cache";
+			bg1.name = "_bg1Cache";
 		}
 		GameObject bg2 = GameObject.Find ("bg2Cache");
 		if(bg2 != null){
-			(bg2.name ) = "_bg2Cache";
+			bg2.name = "_bg2Cache";
 		}
 		GameObject bg3 = GameObject.Find ("bg3Cache");
 		if(bg3 != null){
-			(bg3.name ) = "_bg3Cache";
+			bg3.name = "_bg3Cache";
 		}
 		GameObject bg4 = GameObject.Find ("bg4Cache");
 		if(bg4 != null){
-			(bg4.name ) = "_bg4Cache";
+			bg4.name = "_bg4Cache";
 		}
 		GameObject bg5 = GameObject.Find ("bg5Cache");
 		if(bg5 != null){
-			(bg5.name ) = "_bg5Cache";
+			bg5.name = "_bg5Cache";
 		}
 		
 		
@@ -335,7 +335,7 @@ public class mainmenucontrol : MonoBehaviour {
 				Ray ray = camera.ScreenPointToRay(touch.position);
 				RaycastHit hit;
 				if (Physics.Raycast (ray, out hit) && hit.collider != null){
-					if(((GameObject)hit.collider.gameObject).name.Equals ("neu_settings") && helpscreen==0){
+					if(hit.collider.gameObject.name.Equals ("neu_settings") && helpscreen==0){
 						// Moves the caption off-screen and brings the loading screen forward (z =
 						// -8.43) before the scene load blocks, so the loading image shows during
 						// the load.
@@ -363,7 +363,7 @@ public class mainmenucontrol : MonoBehaviour {
 						Application.LoadLevel("settings_menu");	
 					}
 					
-					if(((GameObject)hit.collider.gameObject).name.Equals ("neu_scores") && helpscreen==0){
+					if(hit.collider.gameObject.name.Equals ("neu_scores") && helpscreen==0){
 						GameObject _background_language = GameObject.Find("background_language");
 						
 						Vector3 pos = _background_language.transform.position;
@@ -391,7 +391,7 @@ public class mainmenucontrol : MonoBehaviour {
 					
 					// helpscreen runs 0 → 1 (page 1) → 2 (page 2) → 0 (closed). The loading-screen
 					// object is reused as the help overlay.
-					if(((GameObject)hit.collider.gameObject).name.Equals ("neu_help") && helpscreen==0){
+					if(hit.collider.gameObject.name.Equals ("neu_help") && helpscreen==0){
 						helpscreen = 1;
 						GameObject _loading =  GameObject.Find ("loadingscreen");
 						_loading.renderer.material.mainTexture = helpscreen1;
@@ -409,7 +409,7 @@ public class mainmenucontrol : MonoBehaviour {
 					}
 					
 					
-					if(((GameObject)hit.collider.gameObject).name.Equals ("helpscreentoggle") &&	helpscreen==0){
+					if(hit.collider.gameObject.name.Equals ("helpscreentoggle") &&	helpscreen==0){
 						Vector3 pos = sco.transform.position;
 						pos.y = pos.y+3f;
 						sco.transform.position = pos;
@@ -429,7 +429,7 @@ public class mainmenucontrol : MonoBehaviour {
 					}
 					// Closing is checked before the 1 → 2 step. If the order were reversed, one
 					// release would move 1 → 2 and then 2 → 0 and skip page 2.
-					if(((GameObject)hit.collider.gameObject).name.Equals ("helpscreentoggle") &&	helpscreen==2){
+					if(hit.collider.gameObject.name.Equals ("helpscreentoggle") &&	helpscreen==2){
 						helpscreen=0;
 						GameObject _loading =  GameObject.Find ("loadingscreen");
 						_loading.renderer.material.mainTexture = loadingscreen;
@@ -443,7 +443,7 @@ public class mainmenucontrol : MonoBehaviour {
 						}
 					}
 					
-					if(((GameObject)hit.collider.gameObject).name.Equals ("helpscreentoggle") && helpscreen == 1){
+					if(hit.collider.gameObject.name.Equals ("helpscreentoggle") && helpscreen == 1){
 						helpscreen=2;
 						GameObject _loading =  GameObject.Find ("loadingscreen");
 						_loading.renderer.material.mainTexture = helpscreen2;
@@ -457,7 +457,7 @@ public class mainmenucontrol : MonoBehaviour {
 					
 					
 					
-					if(((GameObject)hit.collider.gameObject).name.Equals ("playbutton") && helpscreen == 0){
+					if(hit.collider.gameObject.name.Equals ("playbutton") && helpscreen == 0){
 						GameObject _background_language = GameObject.Find("background_language");
 						
 						

@@ -48,30 +48,30 @@ public class menu : MonoBehaviour {
 	void loadButtonFunction(Ray ray){
 		RaycastHit hit;
 		if (Physics.Raycast (ray, out hit)){
-			if(((GameObject)hit.collider.gameObject).name.Equals ("Button_play")){
+			if(hit.collider.gameObject.name.Equals ("Button_play")){
 				Application.LoadLevel("basic_scene");	
 			}
-			if(((GameObject)hit.collider.gameObject).name.Equals ("Button_red")){
+			if(hit.collider.gameObject.name.Equals ("Button_red")){
 				Application.LoadLevel("help_menu");
 			}
-			if(((GameObject)hit.collider.gameObject).name.Equals ("Button_green")){
+			if(hit.collider.gameObject.name.Equals ("Button_green")){
 				Application.LoadLevel("settings_menu");
 			}
-			if(((GameObject)hit.collider.gameObject).name.Equals ("Button_blue")){
+			if(hit.collider.gameObject.name.Equals ("Button_blue")){
 				PlayerPrefsScript.SavePrefString("last_loaded", "MainMenu");
 				Application.LoadLevel("HighScores");
 			}
-			if(((GameObject)hit.collider.gameObject).name.Equals ("playagain")){
+			if(hit.collider.gameObject.name.Equals ("playagain")){
 				Application.LoadLevel("basic_scene");
 			}
 			
-			if(((GameObject)hit.collider.gameObject).name.Equals ("back_to_menu")){
+			if(hit.collider.gameObject.name.Equals ("back_to_menu")){
 				
 				Application.LoadLevel("MainMenu");
 			}
 			// change keeps the second if from undoing the first in the same tap. Without it, 0 → 1
 			// would flip straight back to 0.
-			if(((GameObject)hit.collider.gameObject).name.Equals ("colorwheel")){
+			if(hit.collider.gameObject.name.Equals ("colorwheel")){
 				int change= 0;
 				
 				Debug.Log("1 - status: " + colorWheelControl.colorWheelStatus + " change: " + change) ;
@@ -96,11 +96,11 @@ public class menu : MonoBehaviour {
 				
 			}
 			// Opens the Game Center views through the Prime31 plugin.
-			if(((GameObject)hit.collider.gameObject).name.Equals ("Achievments")){
+			if(hit.collider.gameObject.name.Equals ("Achievments")){
 				
 				GameCenterBinding.showAchievements();	
 			}
-			if(((GameObject)hit.collider.gameObject).name.Equals ("Highscore")){
+			if(hit.collider.gameObject.name.Equals ("Highscore")){
 				
 				GameCenterBinding.showLeaderboardWithTimeScope(GameCenterLeaderboardTimeScope.AllTime);	
 			}

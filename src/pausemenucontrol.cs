@@ -37,8 +37,8 @@ public class pausemenucontrol : MonoBehaviour {
 				Ray ray = camera.ScreenPointToRay(touch.position);
 				RaycastHit hit;
 				if (Physics.Raycast (ray, out hit) && hit.collider != null){
-					print (((GameObject)hit.collider.gameObject).name);
-					if(((GameObject)hit.collider.gameObject).name.Equals ("resume_button")){
+					print (hit.collider.gameObject.name);
+					if(hit.collider.gameObject.name.Equals ("resume_button")){
 						//fortsetzen
 						if(GameObject.Find("steuerung_cam").GetComponent<touchEvents>().settingsSoundStatus == 1){
 							AudioController.Play("Click");
@@ -51,7 +51,7 @@ public class pausemenucontrol : MonoBehaviour {
 						helper.rigidbody.isKinematic = false;
 						helper.rigidbody.velocity = PlayerScript.rigidbodyVelocity;
 					}
-					if(((GameObject)hit.collider.gameObject).name.Equals ("newgame_button")){
+					if(hit.collider.gameObject.name.Equals ("newgame_button")){
 						//spiel neu starten
 						if(GameObject.Find("steuerung_cam").GetComponent<touchEvents>().settingsSoundStatus == 1){
 							AudioController.Play("Click");
@@ -71,7 +71,7 @@ public class pausemenucontrol : MonoBehaviour {
 					// This check comes before the ones that advance introStatus. Because of that
 					// order, reaching 3 in one release does not also leave the game in that same
 					// release. Stages run 1 → 2 → 3, and only 3 leaves.
-					if(((GameObject)hit.collider.gameObject).name.Equals ("mainmenu_button") && texturenzuweisung.introStatus == 3){
+					if(hit.collider.gameObject.name.Equals ("mainmenu_button") && texturenzuweisung.introStatus == 3){
 						//hauptmenu anzeigen
 						Time.timeScale = 1;
 						touchEvents.pauseState = 0;
@@ -87,12 +87,12 @@ public class pausemenucontrol : MonoBehaviour {
 						_background_language.transform.position = pos;
 						Application.LoadLevel("MainMenu");
 					}
-					if(((GameObject)hit.collider.gameObject).name.Equals ("mainmenu_button") && texturenzuweisung.introStatus == 2){
-						((Camera)mainCamera).GetComponent<texturenzuweisung>().showPauseScreen();
+					if(hit.collider.gameObject.name.Equals ("mainmenu_button") && texturenzuweisung.introStatus == 2){
+						mainCamera.GetComponent<texturenzuweisung>().showPauseScreen();
 						texturenzuweisung.introStatus=3;
 					}
-					if(((GameObject)hit.collider.gameObject).name.Equals ("mainmenu_button") && texturenzuweisung.introStatus == 1){
-						((Camera)mainCamera).GetComponent<texturenzuweisung>().show2ndHelpScreen();
+					if(hit.collider.gameObject.name.Equals ("mainmenu_button") && texturenzuweisung.introStatus == 1){
+						mainCamera.GetComponent<texturenzuweisung>().show2ndHelpScreen();
 						texturenzuweisung.introStatus=2;
 					}
 				}
