@@ -130,8 +130,6 @@ public class HighScoreManager : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		
-		int right = Screen.currentResolution.width;
-		
 		text_01_name = GameObject.Find("sprite_Text_01_Name").GetComponent<exSpriteFont>();
 		text_01_score = GameObject.Find("sprite_Text_01_Score").GetComponent<exSpriteFont>();
 		text_02_name = GameObject.Find("sprite_Text_02_Name").GetComponent<exSpriteFont>();
@@ -142,18 +140,6 @@ public class HighScoreManager : MonoBehaviour
 		text_04_score = GameObject.Find("sprite_Text_04_Score").GetComponent<exSpriteFont>();
 		text_05_name = GameObject.Find("sprite_Text_05_Name").GetComponent<exSpriteFont>();
 		text_05_score = GameObject.Find("sprite_Text_05_Score").GetComponent<exSpriteFont>();
-		
-		var list1 = new System.Collections.Generic.List<exSpriteFont>();
-		list1.Add(text_01_name);
-		list1.Add(text_02_name);
-		list1.Add(text_03_name);
-		list1.Add(text_04_name);
-		list1.Add(text_05_name);
-		list1.Add(text_01_score);
-		list1.Add(text_02_score);
-		list1.Add(text_03_score);
-		list1.Add(text_04_score);
-		list1.Add(text_05_score);
 		
 		if(PlayerPrefs.HasKey("Player1"))
 		{
@@ -319,12 +305,9 @@ public class HighScoreManager : MonoBehaviour
 			
 			string url = "http://www.gamescores.example/globalscoresdemo.php";
 		    
-			string player = playerName;
-			int nscore = score_for_php;
-
 			WWWForm form = new WWWForm();
-			form.AddField("s46drfvoz8f97weftvzb", player);
-			form.AddField("z8fevgf2uebf2972g3efg", nscore);
+			form.AddField("s46drfvoz8f97weftvzb", playerName);
+			form.AddField("z8fevgf2uebf2972g3efg", score_for_php);
 
 			WWW w = new WWW(url, form);
         	StartCoroutine(WaitForRequest(w));

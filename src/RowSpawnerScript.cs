@@ -680,15 +680,12 @@ public class RowSpawnerScript : MonoBehaviour
         // Columns are 1-based here and index MONSTER_X_POSITIONS from 0.
         float moveFrom = MONSTER_X_POSITIONS[monster.moveFrom - 1];
         float moveTo = MONSTER_X_POSITIONS[monster.moveTo - 1];
-        Transform monsterObj = null;
-        monsterObj = PoolManager.Pools["TilesManager"].Spawn(monsterPrefab.transform,
+        Transform monsterObj = PoolManager.Pools["TilesManager"].Spawn(monsterPrefab.transform,
             new Vector3(moveFrom, height + MONSTER_OFFSET_Y, 0), Quaternion.Euler(0, 0, 180));
 
         monsters.Add(monsterObj);
 
-        Transform monsterSprObj = null;
-
-        monsterSprObj = PoolManager.Pools["TilesManager"].Spawn(sprite_enemy1.transform, new Vector3(moveFrom, height + MONSTER_SPRITE_OFFSET_Y, 0), Quaternion.Euler(0, 180, 0));
+        Transform monsterSprObj = PoolManager.Pools["TilesManager"].Spawn(sprite_enemy1.transform, new Vector3(moveFrom, height + MONSTER_SPRITE_OFFSET_Y, 0), Quaternion.Euler(0, 180, 0));
         // Parenting the sprite lets it move with the monster. killAllTheMonsters despawns it
         // through this child link.
         monsterSprObj.transform.parent = monsterObj;

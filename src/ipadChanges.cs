@@ -9,7 +9,6 @@ public class ipadChanges : MonoBehaviour {
 	
 	private float myAspect;
 	private Camera mainCamera;
-	private exSprite spawner;
 
 	int device;
 	
@@ -43,9 +42,8 @@ public class ipadChanges : MonoBehaviour {
 			// The player sprite is created at the origin with no atlas assigned. Its frames come
 			// from the animation clips added below.
 			GameObject sprite_Player = new GameObject("sprite_player_ipad2");	
-			exSprite exsprite2 = sprite_Player.AddComponent<exSprite>();
+			sprite_Player.AddComponent<exSprite>();
 			
-			exAtlas atlas = (exAtlas)Resources.Load("playerAtlas", typeof(exAtlas));
 			sprite_Player.AddComponent<exPixelPerfect>();
 			sprite_Player.AddComponent<exSpriteAnimation>();
 		 
@@ -114,9 +112,8 @@ public class ipadChanges : MonoBehaviour {
 			// The enemy sprite sits at z -15, in front of the player, which stays at z 0. Unlike
 			// the player, it is given no clip to play here.
 			sprite_enemy.transform.position =  new Vector3(0,0,-15f);
-			exSprite exsprite4 = sprite_enemy.AddComponent<exSprite>();
+			sprite_enemy.AddComponent<exSprite>();
 			
-			exAtlas atlas2 = (exAtlas)Resources.Load("playerAtlas", typeof(exAtlas));
 			sprite_enemy.AddComponent<exPixelPerfect>();
 			sprite_enemy.AddComponent<exSpriteAnimation>();
 		 
@@ -143,28 +140,27 @@ public class ipadChanges : MonoBehaviour {
 				pixelCam.height = 768;
 		
 				// Each Instantiate places a copy of the prefab from a Resources folder into the
-				// scene. Only the last result stays in spawner; the copies are found later by
-				// their "(Clone)" names.
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-3")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-4")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-5")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-3")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-4")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-5")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-3")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-4")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-5")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_badblock1")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_badblock2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_enemy1")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_special_bottom")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_special_bottom2")) as exSprite;
+				// scene; the copies are found later by their "(Clone)" names.
+				Instantiate(Resources.Load("ipad2_sprite_Block00"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-2"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-3"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-4"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-5"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-2"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-3"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-4"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-5"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-2"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-3"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-4"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-5"));
+				Instantiate(Resources.Load("ipad2_sprite_badblock1"));
+				Instantiate(Resources.Load("ipad2_sprite_badblock2"));
+				Instantiate(Resources.Load("ipad2_sprite_enemy1"));
+				Instantiate(Resources.Load("ipad2_sprite_special_bottom"));
+				Instantiate(Resources.Load("ipad2_sprite_special_bottom2"));
 				
 			}else
 			{// try to use resource1024 if you have not other resolutions
@@ -172,26 +168,26 @@ public class ipadChanges : MonoBehaviour {
 				pixelCam.width = 1024;
 				pixelCam.height = 768;
 				
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-3")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-4")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block00-5")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-3")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-4")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block01-5")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-3")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-4")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_Block02-5")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_badblock1")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_badblock2")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_enemy1")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_special_bottom")) as exSprite;
-				spawner 	= Instantiate(Resources.Load("ipad2_sprite_special_bottom2")) as exSprite;
+				Instantiate(Resources.Load("ipad2_sprite_Block00"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-2"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-3"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-4"));
+				Instantiate(Resources.Load("ipad2_sprite_Block00-5"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-2"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-3"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-4"));
+				Instantiate(Resources.Load("ipad2_sprite_Block01-5"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-2"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-3"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-4"));
+				Instantiate(Resources.Load("ipad2_sprite_Block02-5"));
+				Instantiate(Resources.Load("ipad2_sprite_badblock1"));
+				Instantiate(Resources.Load("ipad2_sprite_badblock2"));
+				Instantiate(Resources.Load("ipad2_sprite_enemy1"));
+				Instantiate(Resources.Load("ipad2_sprite_special_bottom"));
+				Instantiate(Resources.Load("ipad2_sprite_special_bottom2"));
 			}
 			
 			

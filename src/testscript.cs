@@ -3,7 +3,6 @@ using UnityEngine;
 public class testscript : MonoBehaviour {
 
 	Transform mytransform;
-	float seeder;
 	int counter;
 	Vector3 xposition;
 	
@@ -12,8 +11,7 @@ public class testscript : MonoBehaviour {
 		xposition = new Vector3(0f,4.1f,-3.5f);
 		mytransform = transform;
 		// Picks a new random x in the range -5 to 5, at a fixed y of 4.1 and z of -3.5.
-		seeder = Random.Range(-5f,5f);
-		xposition.x = seeder;
+		xposition.x = Random.Range(-5f,5f);
 		
 		mytransform.position = xposition;
 		// The counter runs down once per frame, so the object jumps about every 61 frames, the
@@ -26,8 +24,7 @@ public class testscript : MonoBehaviour {
 		if(counter > 0) {
 			counter -= 1;
 		} else {
-			seeder = Random.Range(-5f,5f);
-			xposition.x = seeder;
+			xposition.x = Random.Range(-5f,5f);
 			
 			mytransform.position = xposition;
 			
