@@ -178,13 +178,13 @@ public class BlockJuicerScript : MonoBehaviour {
 		fixmovement.z = -3f;
 		monster.transform.position = fixmovement;
 		monster.GetComponent<MonsterBehaviourScript>().monsterdeath=true;
-		monster.gameObject.rigidbody.velocity = new Vector3(0,0,0);
+		monster.gameObject.rigidbody.velocity = Vector3.zero;
 		
 		// 怪物翻转向前，怪物为了效果，很多值都是试出来的，别改啊
 		monster.rigidbody.AddForce(0,10,0,ForceMode.Impulse);
 		yield return new WaitForSeconds(0.3f);
 		monster.transform.Rotate(180f,0,0);
-		monster.gameObject.rigidbody.velocity = new Vector3(0,0,0);
+		monster.gameObject.rigidbody.velocity = Vector3.zero;
 		monster.rigidbody.AddForce(0,-10,0,ForceMode.Impulse);
 		yield return new WaitForSeconds(1f);
 		
@@ -193,7 +193,7 @@ public class BlockJuicerScript : MonoBehaviour {
 		// z 30 moves the monster off the play plane. The object is not destroyed here.
 		monsterpos.z = 30f;
 		monster.transform.position = monsterpos;
-		monster.gameObject.rigidbody.velocity = new Vector3(0,0,0);
+		monster.gameObject.rigidbody.velocity = Vector3.zero;
 		
 		// The kill counts only after the full 1.3 s animation has run.
 		achievementManager.AddProgressToAchievement(monster_killer, 1f);

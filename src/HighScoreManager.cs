@@ -176,11 +176,11 @@ public class HighScoreManager : MonoBehaviour
 			text_05_name.text = "Player 05";
 		}
 		
-		text_01_score.text = PlayerPrefs.GetInt("SCORE1").ToString();
-		text_02_score.text = PlayerPrefs.GetInt("SCORE2").ToString();
-		text_03_score.text = PlayerPrefs.GetInt("SCORE3").ToString();
-		text_04_score.text = PlayerPrefs.GetInt("SCORE4").ToString();
-		text_05_score.text = PlayerPrefs.GetInt("SCORE5").ToString();	
+		text_01_score.text = PlayerPrefs.GetInt(PlayerPrefsScript.SCORE1).ToString();
+		text_02_score.text = PlayerPrefs.GetInt(PlayerPrefsScript.SCORE2).ToString();
+		text_03_score.text = PlayerPrefs.GetInt(PlayerPrefsScript.SCORE3).ToString();
+		text_04_score.text = PlayerPrefs.GetInt(PlayerPrefsScript.SCORE4).ToString();
+		text_05_score.text = PlayerPrefs.GetInt(PlayerPrefsScript.SCORE5).ToString();	
 		
 		playagain = GameObject.Find("playagain");
 		

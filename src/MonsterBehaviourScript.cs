@@ -7,7 +7,7 @@ public class MonsterBehaviourScript : MonoBehaviour {
 	public const int RIGHT = 1;
 	
 	public float moveSpeed = 2;
-	public int direction = 1;
+	public int direction = RIGHT;
 	public float moveFrom;
 	public float moveTo;
 	

@@ -29,8 +29,8 @@ public class PlayerScript: MonoBehaviour
     public float jumpSpeed = 8f;
 	private Vector3 moveDirection = Vector3.zero;
 
-	private Vector3 velocity = new Vector3 (0f, 0f, 0f);
-	public static Vector3 rigidbodyVelocity = new Vector3 (0, 0, 0);
+	private Vector3 velocity = Vector3.zero;
+	public static Vector3 rigidbodyVelocity = Vector3.zero;
 
 	private int magicHandwaveScorePointsFromSkippingTutorials;
 	private deathbarScript deathbarScript;
@@ -89,7 +89,7 @@ public class PlayerScript: MonoBehaviour
 
 		Time.timeScale = 1;
 
-		tierHeight = 6;
+		tierHeight = RowSpawnerScript.TIER_HEIGHT;
 		// Integer division: with tierHeight 6 a start height of 13 gives tier 2. UpdatePlayerHight
 		// compares against this to report climbing or falling.
 		currentPlayerTier = (int)playerTransform.position.y/tierHeight;
@@ -202,7 +202,7 @@ public class PlayerScript: MonoBehaviour
 		Vector3 fixmovement = GameObject.Find ("Player").transform.position;
 		fixmovement.z = -3f;
 		GameObject.Find("Player").transform.position = fixmovement;
-		GameObject.Find ("Player").gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
+		GameObject.Find ("Player").gameObject.rigidbody.velocity = Vector3.zero;
 
 		// Velocity is zeroed first so the small hop of jumpForce/1.5 (190/1.5 ≈ 127 when not
 		// boosting) is the same whatever the speed at death.
@@ -213,7 +213,7 @@ public class PlayerScript: MonoBehaviour
 		
 		GameObject.Find("sprite_Player").GetComponent<exSprite>().transform.Rotate(180, 0, 0);
 
-		GameObject.Find ("Player").gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
+		GameObject.Find ("Player").gameObject.rigidbody.velocity = Vector3.zero;
 		GameObject.Find("Player").rigidbody.AddForce(0, -100f, 0, ForceMode.Impulse);
 
 		yield return new WaitForSeconds(1f);
@@ -246,7 +246,7 @@ public class PlayerScript: MonoBehaviour
 		else if (!grounded && allowedToBreak)
 		{
 			allowedToBreak = false;
-			gameObject.rigidbody.velocity = new Vector3 (0, 0, 0); 
+			gameObject.rigidbody.velocity = Vector3.zero; 
 			rigidbody.AddForce (0, -100, 0, ForceMode.Impulse);
 		}
 	}
@@ -528,10 +528,10 @@ public class PlayerScript: MonoBehaviour
 			currentPlayerHight = currentPlayerHight + magicHandwaveScorePointsFromSkippingTutorials;
 
 			// The stored best is read every frame and written only when beaten.
-			int maximumAppHight = PlayerPrefsScript.ReadPrefInt("hight");
+			int maximumAppHight = PlayerPrefsScript.ReadPrefInt(PlayerPrefsScript.HIGHT);
 			if (currentPlayerHight > maximumAppHight)
 			{
-				PlayerPrefsScript.SavePrefInt("hight", currentPlayerHight);
+				PlayerPrefsScript.SavePrefInt(PlayerPrefsScript.HIGHT, currentPlayerHight);
 			}
 			if (currentPlayerHight > highestPlayerHight)
 			{

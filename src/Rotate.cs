@@ -46,7 +46,7 @@ public class Rotate : MonoBehaviour
 		{
 			trigger=0;
 			_rotated=0;
-			transform.eulerAngles= new Vector3(0,0,0);
+			transform.eulerAngles= Vector3.zero;
 		}
 	}
 	

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Turns difficulty pools of five-slot color rows into levels. The constants below are the slot
-/// values stored in every row array; EMPTY must stay 0 because the hard-mode gap step writes a
-/// literal 0.
+/// values stored in every row array.
 /// </summary>
 public class RowSpawnLevelManager {
 
@@ -520,8 +519,8 @@ public class RowSpawnLevelManager {
 	/// </summary>
 	void checkSkipTutorialLevels()
 	{
-		int skipTut = PlayerPrefs.GetInt("skip_tutorial", -1);
-		if(skipTut == 1)
+		int skipTut = PlayerPrefs.GetInt(PlayerScript.SKIP_TUTORIAL, -1);
+		if(skipTut == PlayerScript.SKIP_YES)
 			skipTutorialLevels = true;
 	}
 
@@ -719,7 +718,7 @@ public class RowSpawnLevelManager {
 				if(empty_rnd > EMPTY_PROBABILITY)
 				{
 					int empty_nr = Random.Range(0, 5);
-					row[empty_nr] = 0;
+					row[empty_nr] = EMPTY;
 				}
 
 				// Hazards start only once three rows of the batch have been produced (counter

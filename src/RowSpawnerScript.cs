@@ -278,7 +278,7 @@ public class RowSpawnerScript : MonoBehaviour
         {
             if (allowEnforcer)
             {
-                float new_y = (playerTier)* 6;
+                float new_y = playerTier * TIER_HEIGHT;
                 Vector3 new_pos = new Vector3(-2.22f, new_y, -0.5f);
                 enforcerTransform.position = new_pos;
                 // Resetting the flag lets the enforcer move once per permission, even though
@@ -434,7 +434,7 @@ public class RowSpawnerScript : MonoBehaviour
             switch (blockType)
             {
 
-                case 1: // RED BRICK Block
+                case RowSpawnLevelManager.RED: // RED BRICK Block
                     if (length_counter == 1)
                     {
                         block = PoolManager.Pools["TilesManager"].Spawn(block00.transform,
@@ -476,7 +476,7 @@ public class RowSpawnerScript : MonoBehaviour
                     platforms.Add(sprite);
                     break;
 
-                case 3: // GREEN BRICK Block
+                case RowSpawnLevelManager.GREEN: // GREEN BRICK Block
                     if (length_counter == 1)
                     {
                         block = PoolManager.Pools["TilesManager"].Spawn(block01.transform,
@@ -518,7 +518,7 @@ public class RowSpawnerScript : MonoBehaviour
 
                     break;
 
-                case 2: // BLUE BRICK Block
+                case RowSpawnLevelManager.BLUE: // BLUE BRICK Block
                     if (length_counter == 1)
                     {
                         block = PoolManager.Pools["TilesManager"].Spawn(block02.transform,
@@ -559,7 +559,7 @@ public class RowSpawnerScript : MonoBehaviour
                     platforms.Add(sprite);
                     break;
 
-                case 4: // Special PAUSE BLOCK CYAN
+                case RowSpawnLevelManager.SPECIAL: // Special PAUSE BLOCK CYAN
 
                     // Boost blocks always sit at the run start plus OFFSET_X_5, whatever the run
                     // length.
@@ -575,7 +575,7 @@ public class RowSpawnerScript : MonoBehaviour
 
                     break;
                 
-                case 5: // Special PAUSE BLOCK YELLOW
+                case RowSpawnLevelManager.SPECIAL2: // Special PAUSE BLOCK YELLOW
 
                     block = PoolManager.Pools["TilesManager"].Spawn((block_special_pause2.transform), new Vector3(OFFSET_X + width_counter + OFFSET_X_5, height, 0), Quaternion.Euler(180,0,0));
                     //add trigger boolean to block so it disappears permanently on change to pause
@@ -586,7 +586,7 @@ public class RowSpawnerScript : MonoBehaviour
                     boosts.Enqueue(sprite);
                     break;
 
-                case 6: // BAD BLOCK
+                case RowSpawnLevelManager.BAD: // BAD BLOCK
                     // Only single bad blocks are spawned. The bad-block and gap cases below both
                     // suppress monsters on this row.
                     if (length_counter == 1)
@@ -602,7 +602,7 @@ public class RowSpawnerScript : MonoBehaviour
                     this.allowMonsterSpawnOnThisRow = false;
                     break;
 
-                case 0:
+                case RowSpawnLevelManager.EMPTY:
                     this.allowMonsterSpawnOnThisRow = false;
                     break; 
             }
