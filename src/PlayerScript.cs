@@ -32,7 +32,7 @@ public class PlayerScript: MonoBehaviour
 	private Vector3 velocity = Vector3.zero;
 	public static Vector3 rigidbodyVelocity = Vector3.zero;
 
-	private int magicHandwaveScorePointsFromSkippingTutorials;
+	private int scorePointsFromSkippingTutorials;
 	private deathbarScript deathbarScript;
 
 	private bool testForTutorialSkipping = true;
@@ -109,8 +109,8 @@ public class PlayerScript: MonoBehaviour
 			case SKIP_YES:
 				// A player who already passed the tutorial gets 600 added to every height, so the
 				// score continues as if the tutorial section had been climbed.
-				magicHandwaveScorePointsFromSkippingTutorials = TUTORIAL_THRESHOLD_HEIGHT;
-				currentPlayerTier += magicHandwaveScorePointsFromSkippingTutorials/tierHeight;
+				scorePointsFromSkippingTutorials = TUTORIAL_THRESHOLD_HEIGHT;
+				currentPlayerTier += scorePointsFromSkippingTutorials/tierHeight;
 				testForTutorialSkipping = false;
 				break;
 			default:
@@ -496,15 +496,15 @@ public class PlayerScript: MonoBehaviour
 			allowedToBreak = true;
 
 			//deathbarSpeed anpassen basierend auf level
-			float speedy = deathbarScript.dbMoveSpeed;
+			float deathbarSpeed = deathbarScript.dbMoveSpeed;
 			// Above level 3 the deathbar speeds up by 0.1 per boost until 1.5, then by 0.2 until
 			// 2. For example, starting at 1.45 the speeds go 1.55, 1.75, 1.95, 2.15, then stay
 			// there.
 			if (RowSpawnerScript.currentLevelNr > 3) {
-				if (speedy < 1.5) {
+				if (deathbarSpeed < 1.5) {
 					deathbarScript.dbMoveSpeed = deathbarScript.dbMoveSpeed + 0.1f;
 				} else {
-					if (speedy < 2) {
+					if (deathbarSpeed < 2) {
 						deathbarScript.dbMoveSpeed = deathbarScript.dbMoveSpeed + 0.2f;
 					}
 				}
@@ -525,7 +525,7 @@ public class PlayerScript: MonoBehaviour
 		if (!dead)
 		{
 			currentPlayerHight = (int)playerTransform.position.y;
-			currentPlayerHight = currentPlayerHight + magicHandwaveScorePointsFromSkippingTutorials;
+			currentPlayerHight = currentPlayerHight + scorePointsFromSkippingTutorials;
 
 			// The stored best is read every frame and written only when beaten.
 			int maximumAppHight = PlayerPrefsScript.ReadPrefInt(PlayerPrefsScript.HIGHT);

@@ -169,7 +169,7 @@ public class RowSpawnerScript : MonoBehaviour
 
         currentLevelNr = 0;
         // Skipping the tutorial starts at level 2. Below, lastGeneratedLevelNr and
-        // handWavingDontLookAtMe are raised to match, so the tier-derived level number in Update
+        // skippedTutorialLevels are raised to match, so the tier-derived level number in Update
         // agrees.
         if(levelManager.skipTutorialLevels)
             currentLevelNr = 2;
@@ -194,7 +194,7 @@ public class RowSpawnerScript : MonoBehaviour
         if(levelManager.skipTutorialLevels)
             lastGeneratedLevelNr = 3;
         if(levelManager.skipTutorialLevels)
-            handWavingDontLookAtMe=2;
+            skippedTutorialLevels=2;
 
         // GameObject.Find returns null if no object has this name. The enforcer code in Update
         // would then fail.
@@ -209,7 +209,7 @@ public class RowSpawnerScript : MonoBehaviour
         // The level number comes from the spawner tier. Tiers 0–49 give 1 and tiers 50–99 give 2,
         // plus the tutorial-skip offset.
         currentLevelNr = (spawnerTier /50) + 1;
-        currentLevelNr += handWavingDontLookAtMe;
+        currentLevelNr += skippedTutorialLevels;
         
         if (currentlyBuildingLevel)
         {
@@ -224,7 +224,7 @@ public class RowSpawnerScript : MonoBehaviour
         {
             // Five tiers before the next 50-tier boundary, the monsters of the finishing level are
             // despawned.
-            if (spawnerTier == ((currentLevelNr - handWavingDontLookAtMe) * 50) - 5)
+            if (spawnerTier == ((currentLevelNr - skippedTutorialLevels) * 50) - 5)
             {
                 // 5 Rows before a new level starts, Monsters disappear 
                 killAllTheMonsters();
@@ -875,7 +875,7 @@ public class RowSpawnerScript : MonoBehaviour
     /// This is added to the tier-derived level number so that skipping the tutorial keeps the level
     /// count aligned.
     /// </summary>
-    int handWavingDontLookAtMe = 0;
+    int skippedTutorialLevels = 0;
     Transform enforcerTransform;
     /// <summary> Slaps Player every 50 levels, if allowed. </summary>
     public static bool allowEnforcer = false;  

@@ -88,7 +88,7 @@ public class deathbarScript : MonoBehaviour {
 		}
 	}
 
-	IEnumerator DoSomething(float someParameter) {
+	IEnumerator driftWhileDying(float someParameter) {
 		while(true) {
 			if(texturechange == true) {
 				changedeathtexture();
@@ -118,13 +118,13 @@ public class deathbarScript : MonoBehaviour {
 		}
 	}
 
-	IEnumerator DoSomethingElse(float someParameter) {
+	IEnumerator driftBackWhileDying(float someParameter) {
 		while(true) {
 			if(texturechange == true) {
 				changedeathtexture();
 				texturechange = false;
 			}
-			// Same as DoSomething, with slightly wider limits of -13.8 and 9.4.
+			// Same as driftWhileDying, with slightly wider limits of -13.8 and 9.4.
 			if(firstmovedirection == 2) {
 				if(player.transform.position.x > -13.8f) {
 					if(player.transform.position.x < 9.4f){
@@ -227,14 +227,14 @@ public class deathbarScript : MonoBehaviour {
 		player.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 
 		texturechange = true;
-		StartCoroutine("DoSomething", 2.0f);
+		StartCoroutine("driftWhileDying", 2.0f);
 
 		yield return new WaitForSeconds(2.0f);
 		// Now coroutine will finish as soon as two seconds are over
-		StopCoroutine("DoSomething");
+		StopCoroutine("driftWhileDying");
 		if(firstmovedirection == 1) {
-			// Both directions are flipped so that DoSomethingElse drifts the player back the other
-			// way and the die animation faces the new direction.
+			// Both directions are flipped so that driftBackWhileDying drifts the player back the
+			// other way and the die animation faces the new direction.
 			firstmovedirection = 2;
 		}
 		else if (firstmovedirection == 2) {
@@ -247,9 +247,9 @@ public class deathbarScript : MonoBehaviour {
 			PlayerScript.myMoveDirection = 1;
 		}
 		texturechange = true;
-		StartCoroutine("DoSomethingElse", 2.0f);
+		StartCoroutine("driftBackWhileDying", 2.0f);
 		yield return new WaitForSeconds(1f);
-		StopCoroutine("DoSomethingElse");
+		StopCoroutine("driftBackWhileDying");
 		//killplayer
 		int score = PlayerScript.currentPlayerHight;
 		// The height at this moment is what gets reported as the score.

@@ -117,8 +117,8 @@ public class settingsmenucontrol : MonoBehaviour
 					if(myHit.collider.gameObject.name.Equals("musiconoff")) {
 						// This flag stops the second branch from flipping the state straight back
 						// after the first one has just changed it.
-						int hasBeenOneAlreadyBlaBla = 0;
-						if(musicControl.musicStatus == 0 && hasBeenOneAlreadyBlaBla == 0) {
+						int changed = 0;
+						if(musicControl.musicStatus == 0 && changed == 0) {
 							musicControl.musicStatus = 1;
 							PlayerPrefs.SetInt("musicStatus", musicControl.musicStatus);
 							Debug.Log("settings - status change 0 to 1");
@@ -126,38 +126,38 @@ public class settingsmenucontrol : MonoBehaviour
 							// volume to 0.5, the same value Start uses.
 							AudioController.PlayMusicPlaylist();
 							AudioController.SetGlobalVolume(0.5f);
-							hasBeenOneAlreadyBlaBla = 1;
+							changed = 1;
 							if(PlayerPrefs.GetInt("soundStatus") == 1) {
 								AudioController.Play("Click");
 							}
 						}
-						if(musicControl.musicStatus == 1 && hasBeenOneAlreadyBlaBla == 0) {
+						if(musicControl.musicStatus == 1 && changed == 0) {
 							musicControl.musicStatus = 0;
 							AudioController.StopMusic();
 							Debug.Log("settings - status change 1 to 0");
 							PlayerPrefs.SetInt("musicStatus", musicControl.musicStatus);
-							hasBeenOneAlreadyBlaBla = 1;
+							changed = 1;
 							if(PlayerPrefs.GetInt("soundStatus") == 1) {
 								AudioController.Play("Click");
 							}
 						}
 					}
 					if(myHit.collider.gameObject.name.Equals("soundonoff")) {
-						int hasBeenOneAlreadyBlaBla = 0;
-						if(soundControl.soundStatus == 0 && hasBeenOneAlreadyBlaBla == 0) {
+						int changed = 0;
+						if(soundControl.soundStatus == 0 && changed == 0) {
 							soundControl.soundStatus = 1;
 							PlayerPrefs.SetInt("soundStatus", soundControl.soundStatus);
-							hasBeenOneAlreadyBlaBla = 1;
+							changed = 1;
 							// Since the sound was just set to 1, this click always plays when
 							// sound is turned on.
 							if(PlayerPrefs.GetInt("soundStatus") == 1) {
 								AudioController.Play("Click");
 							}
 						}
-						if(soundControl.soundStatus == 1 && hasBeenOneAlreadyBlaBla == 0) {
+						if(soundControl.soundStatus == 1 && changed == 0) {
 							soundControl.soundStatus = 0;
 							PlayerPrefs.SetInt("soundStatus", soundControl.soundStatus);
-							hasBeenOneAlreadyBlaBla = 1;
+							changed = 1;
 							// Since the sound was just set to 0, this check always fails and the
 							// click never plays when sound is turned off.
 							if(PlayerPrefs.GetInt("soundStatus") == 1) {
@@ -174,35 +174,35 @@ public class settingsmenucontrol : MonoBehaviour
 							AudioController.Play("Click");
 						}
 						
-						GameObject planel = GameObject.Find("Cube");
-						Vector3 tmppos = planel.transform.position;
+						GameObject panel = GameObject.Find("Cube");
+						Vector3 tmppos = panel.transform.position;
 						// The background is moved to z = -0.9 and shows the cached loading image
 						// while MainMenu loads. This needs the "_loadingCache" object made in
 						// Start.
 						tmppos.z = -0.9f;
-						planel.transform.position = tmppos;
+						panel.transform.position = tmppos;
 						
 						GameObject loadingCache = GameObject.Find("_loadingCache");
 						
-						planel.renderer.material.mainTexture = loadingCache.renderer.material.mainTexture;
+						panel.renderer.material.mainTexture = loadingCache.renderer.material.mainTexture;
 						
 						Application.LoadLevel("MainMenu");
 					}
 					if(myHit.collider.gameObject.name.Equals("colorwheel")) {
 						colorwheelON = true;
-						int hasBeenOneAlreadyBlaBla = 0;
-						if(colorWheelControl.colorWheelStatus == 0 && hasBeenOneAlreadyBlaBla == 0) {
+						int changed = 0;
+						if(colorWheelControl.colorWheelStatus == 0 && changed == 0) {
 							colorWheelControl.colorWheelStatus = 1;
 							PlayerPrefs.SetInt("colorWheelStatus", colorWheelControl.colorWheelStatus);
-							hasBeenOneAlreadyBlaBla = 1;
+							changed = 1;
 							if(PlayerPrefs.GetInt("soundStatus") == 1) {
 								AudioController.Play("Click");
 							}
 						}
-						if(colorWheelControl.colorWheelStatus == 1 && hasBeenOneAlreadyBlaBla == 0) {
+						if(colorWheelControl.colorWheelStatus == 1 && changed == 0) {
 							colorWheelControl.colorWheelStatus = 0;
 							PlayerPrefs.SetInt("colorWheelStatus", colorWheelControl.colorWheelStatus);
-							hasBeenOneAlreadyBlaBla = 1;
+							changed = 1;
 							if(PlayerPrefs.GetInt("soundStatus") == 1) {
 								AudioController.Play("Click");
 							}

@@ -140,25 +140,25 @@ public class texturenzuweisung : MonoBehaviour
 			touchEvents.pauseState = 1;
 			introStatus = 1;
 			
-			GameObject Team = GameObject.Find("Player");
-			PlayerScript.rigidbodyVelocity = Team.rigidbody.velocity;
-			Team.rigidbody.isKinematic = true;
+			GameObject player = GameObject.Find("Player");
+			PlayerScript.rigidbodyVelocity = player.rigidbody.velocity;
+			player.rigidbody.isKinematic = true;
 			
 			_pause = GameObject.Find("pause_menu");
             // Uses the cached help texture when the cache object exists, and otherwise decodes the
             // image from Resources.
-            GameObject plzcache = GameObject.Find("_helpscreen1Cache");
-            if (plzcache != null) {
-                _pause.renderer.material.mainTexture = plzcache.renderer.material.mainTexture;
+            GameObject help1Cache = GameObject.Find("_helpscreen1Cache");
+            if (help1Cache != null) {
+                _pause.renderer.material.mainTexture = help1Cache.renderer.material.mainTexture;
             } else {
                 tmp = Resources.Load("help_screen_1", typeof(TextAsset)) as TextAsset;
                 imgTexture = new Texture2D(1024, 1024);
                 imgTexture.LoadImage(tmp.bytes);
                 _pause.renderer.material.mainTexture = imgTexture;
             }
-            GameObject cache4 = GameObject.Find("_helpscreen2Cache");
-            if (cache4 != null) {
-            	introscreen2 = cache4.renderer.material.mainTexture;
+            GameObject help2Cache = GameObject.Find("_helpscreen2Cache");
+            if (help2Cache != null) {
+            	introscreen2 = help2Cache.renderer.material.mainTexture;
             } else {
 	       		tmp = Resources.Load("help_screen_2", typeof(TextAsset)) as TextAsset;
         		imgTexture = new Texture2D(1024, 1024);
@@ -201,9 +201,9 @@ public class texturenzuweisung : MonoBehaviour
 		_pause.renderer.material.mainTexture = pausescreen;
 		LoadLanguagePause();
 		
-		GameObject Team = GameObject.Find("Player");
-		Team.rigidbody.isKinematic = false;
-		Team.rigidbody.velocity = PlayerScript.rigidbodyVelocity;
+		GameObject player = GameObject.Find("Player");
+		player.rigidbody.isKinematic = false;
+		player.rigidbody.velocity = PlayerScript.rigidbodyVelocity;
 	}
 	void Update ()
 	{
