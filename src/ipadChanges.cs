@@ -195,72 +195,72 @@ public class ipadChanges : MonoBehaviour {
 			GameObject boostButton = GameObject.Find("sprite_boost");
 			
 			// Vector3 is a struct, so each assignment copies the value into the transform. Reusing
-			// and overwriting boost afterwards never moves the objects already placed.
-			Vector3 boost = new Vector3(29.5f,8.5f,1.2283f);
+			// and overwriting vector afterwards never moves the objects already placed.
+			Vector3 vector = new Vector3(29.5f,8.5f,1.2283f);
 			
-			boostButton.transform.position = boost;
+			boostButton.transform.position = vector;
 			
 			GameObject highscoreFlag = GameObject.Find("sprite_highscore");
-			boost.x = 48f;
-			boost.y = 8.6f;
-			boost.z =-0.4f;
-			highscoreFlag.transform.position = boost;
+			vector.x = 48f;
+			vector.y = 8.6f;
+			vector.z =-0.4f;
+			highscoreFlag.transform.position = vector;
 			
 			GameObject wall1= GameObject.Find("seitenwand1");
-			boost.x = -0.545f;
-			boost.y = 2f;
-			boost.z = -3.5f;
+			vector.x = -0.545f;
+			vector.y = 2f;
+			vector.z = -3.5f;
 			// The walls use localPosition, so these values are relative to each wall's parent. The
 			// other controls here are placed in world space.
-			wall1.transform.localPosition = boost;
+			wall1.transform.localPosition = vector;
 			
 			GameObject wall2 = GameObject.Find("seitenwand2");
-			boost.x = 0.47f;
-			boost.y = 2f;
-			boost.z = -3.5f;
-			wall2.transform.localPosition = boost;
+			vector.x = 0.47f;
+			vector.y = 2f;
+			vector.z = -3.5f;
+			wall2.transform.localPosition = vector;
 			
 			GameObject pauseButton = GameObject.Find("sprite_pause");
-			boost.x = 25f;
-			boost.y = 8.5f;
-			boost.z = 1.2912f;
-			pauseButton.transform.position = boost;
+			vector.x = 25f;
+			vector.y = 8.5f;
+			vector.z = 1.2912f;
+			pauseButton.transform.position = vector;
 			
 			GameObject frame1 = GameObject.Find("_rahmen1");
-			boost.x = 59.85f;
-			boost.y = 0f;
-			boost.z = 1f;
-			frame1.transform.position = boost;
+			vector.x = 59.85f;
+			vector.y = 0f;
+			vector.z = 1f;
+			frame1.transform.position = vector;
 			
 			GameObject frame2 = GameObject.Find("_rahmen2");
-			boost.x = 13.21f;
-			boost.y = 0f;
-			boost.z = 3f;
-			frame2.transform.position = boost;
+			vector.x = 13.21f;
+			vector.y = 0f;
+			vector.z = 3f;
+			frame2.transform.position = vector;
 			
 			GameObject jump_button = GameObject.Find("steuerung_jump2");
 			
-			boost.x = 36.43f;
-			boost.y = 0;
-			boost.z = 6.975f;
-			jump_button.transform.position = boost;
-			boost.x = 30.37f;
-			boost.y = 20f;
-			boost.z = 10f;
-			// The same boost vector is reused here as a scale. The jump area is stretched to 30.37
+			vector.x = 36.43f;
+			vector.y = 0;
+			vector.z = 6.975f;
+			jump_button.transform.position = vector;
+			vector.x = 30.37f;
+			vector.y = 20f;
+			vector.z = 10f;
+			// The same vector is reused here as a scale. The jump area is stretched to 30.37
 			// by 20, while the colour button below is halved to 0.5.
-			jump_button.transform.localScale = boost;
+			jump_button.transform.localScale = vector;
 			
 			GameObject green_button = GameObject.Find("sprite_rightbar");
 			
-			boost.x = 48.51f;
-			boost.y = -5.5f;
-			boost.z = 2.343602f;
-			green_button.transform.position = boost;
-			boost.x = 0.5f;
-			boost.y = 0.5f;
-			boost.z = 1;
-			green_button.transform.localScale = boost;
+			vector.x = 48.51f;
+			vector.y = -5.5f;
+			vector.z = 2.343602f;
+			green_button.transform.position = vector;
+			vector.x = 0.5f;
+			vector.y = 0.5f;
+			vector.z = 1;
+			green_button.transform.localScale = vector;
 			
 			// The button's new sprite is taken from the atlas of the scene object
 			// sprite_badblock_1, so that atlas must contain an entry with this exact name.
@@ -270,38 +270,38 @@ public class ipadChanges : MonoBehaviour {
 			
 			GameObject red_sprite = GameObject.Find("steuerung_red_trigger");
 			
-			boost.x = 49.17f;
-			boost.y = -2.8100f;
-			boost.z = -0.4433329f;
+			vector.x = 49.17f;
+			vector.y = -2.8100f;
+			vector.z = -0.4433329f;
 			// The three colour triggers share x 49.17, z and a 3.37 by 2.57 scale. They are
 			// stacked 2.72 to 2.75 units apart in y: -2.81, -5.53, -8.28.
-			red_sprite.transform.position = boost;
-			boost.x = 3.37f;
-			boost.y = 2.57f;
-			boost.z = 1f;
-			red_sprite.transform.localScale = boost;
+			red_sprite.transform.position = vector;
+			vector.x = 3.37f;
+			vector.y = 2.57f;
+			vector.z = 1f;
+			red_sprite.transform.localScale = vector;
 			
 			GameObject green_sprite = GameObject.Find("steuerung_green_trigger");
 			
-			boost.x = 49.17f;
-			boost.y = -5.53f;
-			boost.z = -0.4433329f;
-			green_sprite.transform.position = boost;
-			boost.x = 3.37f;
-			boost.y = 2.57f;
-			boost.z = 1f;
-			green_sprite.transform.localScale = boost;
+			vector.x = 49.17f;
+			vector.y = -5.53f;
+			vector.z = -0.4433329f;
+			green_sprite.transform.position = vector;
+			vector.x = 3.37f;
+			vector.y = 2.57f;
+			vector.z = 1f;
+			green_sprite.transform.localScale = vector;
 			
 			GameObject blue_sprite = GameObject.Find("steuerung_blue_trigger");
 			
-			boost.x = 49.17f;
-			boost.y = -8.28f;
-			boost.z = -0.4433329f;
-			blue_sprite.transform.position = boost;
-			boost.x = 3.37f;
-			boost.y = 2.57f;
-			boost.z = 1f;
-			blue_sprite.transform.localScale = boost;
+			vector.x = 49.17f;
+			vector.y = -8.28f;
+			vector.z = -0.4433329f;
+			blue_sprite.transform.position = vector;
+			vector.x = 3.37f;
+			vector.y = 2.57f;
+			vector.z = 1f;
+			blue_sprite.transform.localScale = vector;
 			
 			// GameObject.Find matches the name Unity gives an instantiated copy, the prefab name
 			// plus "(Clone)". The reskinning below therefore works only after ipad2_sprite_Block00

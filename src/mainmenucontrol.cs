@@ -17,13 +17,13 @@ public class mainmenucontrol : MonoBehaviour {
 	private Camera mainCamera;
 	private bool settings_up;
 	private bool scores_up;
-	private bool achievments_up;
+	private bool help_up;
 	private Vector3 settingsposition;
 	private Vector3 scoresposition;
-	private Vector3 achievmentsposition;
+	private Vector3 helpposition;
 	private GameObject set;
 	private GameObject sco;
-	private GameObject ach;
+	private GameObject help;
 	private int soundStatus;
 	private int helpscreen;
 	private int device;
@@ -206,14 +206,14 @@ public class mainmenucontrol : MonoBehaviour {
 			imgTexture = new Texture2D( 1024, 1024 );
 			imgTexture.LoadImage( tmp.bytes );
 			helpscreen1 = imgTexture;
-			GameObject _loading =  GameObject.Find ("helpscreen1Cache");
-			_loading.renderer.material.mainTexture = helpscreen1;
-			_loading.collider.enabled = true;
+			GameObject cache =  GameObject.Find ("helpscreen1Cache");
+			cache.renderer.material.mainTexture = helpscreen1;
+			cache.collider.enabled = true;
 			
-			Object.DontDestroyOnLoad(_loading);
+			Object.DontDestroyOnLoad(cache);
 		}else{
-			GameObject _loading =  GameObject.Find ("_helpscreen1Cache");
-			helpscreen1 = _loading.renderer.material.mainTexture;
+			GameObject cache =  GameObject.Find ("_helpscreen1Cache");
+			helpscreen1 = cache.renderer.material.mainTexture;
 			
 		}
 		if(GameObject.Find ("_helpscreen2Cache") == null){
@@ -221,14 +221,14 @@ public class mainmenucontrol : MonoBehaviour {
 			imgTexture = new Texture2D( 1024, 1024 );
 			imgTexture.LoadImage( tmp.bytes );
 			helpscreen2 = imgTexture;
-			GameObject _loading =  GameObject.Find ("helpscreen2Cache");
-			_loading.renderer.material.mainTexture = helpscreen2;
-			_loading.collider.enabled = true;
+			GameObject cache =  GameObject.Find ("helpscreen2Cache");
+			cache.renderer.material.mainTexture = helpscreen2;
+			cache.collider.enabled = true;
 			
-			Object.DontDestroyOnLoad(_loading);
+			Object.DontDestroyOnLoad(cache);
 		}else{
-			GameObject _loading =  GameObject.Find ("_helpscreen2Cache");
-			helpscreen2 = _loading.renderer.material.mainTexture;
+			GameObject cache =  GameObject.Find ("_helpscreen2Cache");
+			helpscreen2 = cache.renderer.material.mainTexture;
 			
 		}
 		
@@ -251,7 +251,7 @@ public class mainmenucontrol : MonoBehaviour {
 		
 		settings_up = false;
 		scores_up = false;
-		achievments_up = false;
+		help_up = false;
 		
 		// Button positions are captured for restoring later; the buttons are raised by 3 units
 		// when tapped.
@@ -262,8 +262,8 @@ public class mainmenucontrol : MonoBehaviour {
 		
 		scoresposition = sco.transform.position;
 		
-		ach = GameObject.Find ("neu_help");
-		achievmentsposition = ach.transform.position;
+		help = GameObject.Find ("neu_help");
+		helpposition = help.transform.position;
 		
 		//_loadingCaches
 		GameObject bg1 = GameObject.Find ("bg1Cache");
