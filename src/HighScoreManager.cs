@@ -73,9 +73,9 @@ public class HighScoreManager : MonoBehaviour
 			imgTexture.LoadImage(tmp.bytes);
 			_background_language.renderer.material.mainTexture = imgTexture;
 		}else{
-			Vector3 a = _background_language.transform.position;
-			a.x = 200f;
-			_background_language.transform.position = a;	
+			Vector3 pos = _background_language.transform.position;
+			pos.x = 200f;
+			_background_language.transform.position = pos;	
 		}
 	}
 	
@@ -120,9 +120,9 @@ public class HighScoreManager : MonoBehaviour
 			imgTexture.LoadImage(tmp.bytes);
 			_background_language.renderer.material.mainTexture = imgTexture;
 		}else{
-			Vector3 a = _background_language.transform.position;
-			a.x = 200f;
-			_background_language.transform.position = a;
+			Vector3 pos = _background_language.transform.position;
+			pos.x = 200f;
+			_background_language.transform.position = pos;
 		}
 		
 	}

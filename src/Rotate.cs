@@ -13,8 +13,8 @@ public class Rotate : MonoBehaviour
 	private Vector3 _rotationVector;
 	public int trigger;
 	private int timetrigger;
-	float time1;
-	float time2;
+	float spinStartTime;
+	float currentTime;
 	
 	public void Start()
 	{
@@ -29,7 +29,7 @@ public class Rotate : MonoBehaviour
 		{
 			if(timetrigger==1)
 			{
-				time1 = Time.time;
+				spinStartTime = Time.time;
 				timetrigger=0;
 			}
 			// _rotated stops the spin at 180 degrees even if frames overshoot the second.
@@ -39,10 +39,10 @@ public class Rotate : MonoBehaviour
 			}
 			_rotated += degrees * (Time.deltaTime / timespan);
 		} 
-		time2= Time.time;
-		// Holds even when idle, so the rotation is reset on every frame with no tap; time1 marks
-		// when the last spin began.
-		if (time2-time1 >1) 
+		currentTime= Time.time;
+		// Holds even when idle, so the rotation is reset on every frame with no tap; spinStartTime
+		// marks when the last spin began.
+		if (currentTime-spinStartTime >1) 
 		{
 			trigger=0;
 			_rotated=0;

@@ -611,13 +611,13 @@ public class RowSpawnLevelManager {
 		/// </summary>
 		public void generateLevel()
 		{
-			int amountOfmRows = NUMBER_OF_ROWS - rows.Count;
-			List<int[]> mRows = levelDictionary.getRandomRows(amountOfmRows);
+			int amountOfRandomRows = NUMBER_OF_ROWS - rows.Count;
+			List<int[]> randomRows = levelDictionary.getRandomRows(amountOfRandomRows);
 			
 			List<int[]> newLevelRows = new List<int[]>();
 			
 			newLevelRows.AddRange(rows);
-			newLevelRows.AddRange(mRows);
+			newLevelRows.AddRange(randomRows);
 			
 			rows = newLevelRows;
 			

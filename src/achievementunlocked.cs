@@ -26,24 +26,24 @@ public class achievementunlocked : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		Vector3 objekt;
-		objekt = transform.localScale;
+		Vector3 scale;
+		scale = transform.localScale;
 		// The badge grows 1.5 units per second, from 0.1 to 2.2, which takes about 1.4 seconds.
-		if ((objekt.x < target)&&(fadeout==false)){
-			objekt.x=objekt.x+1.5f*Time.deltaTime;
-			objekt.y=objekt.y+1.5f*Time.deltaTime;
-			transform.localScale=objekt;
+		if ((scale.x < target)&&(fadeout==false)){
+			scale.x=scale.x+1.5f*Time.deltaTime;
+			scale.y=scale.y+1.5f*Time.deltaTime;
+			transform.localScale=scale;
 			
 		}else if(fadeout==false){fadeout=true;}
 			
-		if ((fadeout==true)&&(objekt.x>0f)){
+		if ((fadeout==true)&&(scale.x>0f)){
 			// killit makes sure the 4-second destroy coroutine starts only once.
 			if (killit==0){
 				kill();
 				killit=1;
 			}
-			objekt = transform.localScale;
-			transform.localScale=objekt;
+			scale = transform.localScale;
+			transform.localScale=scale;
 		}else {}
 	}
 }

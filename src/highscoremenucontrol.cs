@@ -67,9 +67,9 @@ public class highscoremenucontrol : MonoBehaviour {
 		// Device 0 uses an orthographic size of 10 and a 960x640 pixel-perfect target.
 		if (device == 0){  //ipod!!!
 		mainCamera.orthographicSize = 10;
-		exPixelPerfectCamera a = mainCamera.GetComponent<exPixelPerfectCamera>();
-		a.width = 960;
-		a.height = 640;
+		exPixelPerfectCamera pixelCam = mainCamera.GetComponent<exPixelPerfectCamera>();
+		pixelCam.width = 960;
+		pixelCam.height = 640;
 		}
 		else if (device == 1){ //ipad!!!
 			Vector3 logoPos = GameObject.Find("Cube").transform.position;
@@ -77,12 +77,12 @@ public class highscoremenucontrol : MonoBehaviour {
 			GameObject.Find("Cube").transform.position = logoPos;
 			GameObject.Find("background_language").transform.position = logoPos;
 			mainCamera.orthographicSize = 12;  
-			exPixelPerfectCamera a = mainCamera.GetComponent<exPixelPerfectCamera>();
+			exPixelPerfectCamera pixelCam = mainCamera.GetComponent<exPixelPerfectCamera>();
 			// Only 1024- or 2048-pixel-wide iPads get the 1024x768 target. Other widths keep the
 			// component's current setting.
 			if(mainCamera.pixelWidth == 1024 || mainCamera.pixelWidth == 2048) {
-				a.width = 1024;
-				a.height = 768;
+				pixelCam.width = 1024;
+				pixelCam.height = 768;
 			}
 
 		}
