@@ -114,7 +114,7 @@ public class BlockJuicerScript : MonoBehaviour {
 			if(!iAmScaling) {
 				iAmScaling = true;
 				// z minus 2 places the tile in front of the block.
-				Vector3 displace = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y, base.gameObject.transform.position.z - 2);
+				Vector3 displace = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z - 2);
 				
 				// Spawn a new sprite with Pool Manager
 				spriteTransform = PoolManager.Pools["TilesManager"].Spawn(sprite.transform, displace, Quaternion.Euler(0.0f, 0.0f, 0.0f));
@@ -201,7 +201,7 @@ public class BlockJuicerScript : MonoBehaviour {
 	
 	private string getSpriteName() {
 		// This drops the last 7 characters. For example, "red_juicer" becomes "sprite_red".
-		return spritePrefix + base.gameObject.name.Remove(base.gameObject.name.Length - 7); //Remove string "_juicer"
+		return spritePrefix + gameObject.name.Remove(gameObject.name.Length - 7); //Remove string "_juicer"
 	}
 	
 	/// <summary>
